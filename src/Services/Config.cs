@@ -38,7 +38,7 @@ namespace TypePal.Services {
             { "clearAndPasteBeforeAction", "0" },
             { "HalfFullCharTrans", "0" },
             { "HalfFullCharTrans_ToFull", "1" },
-            { "HalfFullCharTransType", ((int)HalfFullCharTransform.HalfFullCharType.ALL).ToString() },
+            { "HalfFullCharTransType", ((int)(CharType.Letter | CharType.Number | CharType.Punctuation)).ToString() },
             { "GenerateRandomStringType", ((int)StringHelper.RandomMode.AlphumericsSymbols).ToString() },
             { "AutoFormatOnCopy", "0" },
             { "articleSignature", "0" },
@@ -58,7 +58,7 @@ namespace TypePal.Services {
         };
 
         public static Dictionary<string, string> items;
-        private static string filePath;
+        internal static string filePath;
 
         private static void Load() {
             // Loads only once; later calls return at once.

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using TypePal.SimpleHelpers;
 using TypePal.Utils;
 using StatusStrip = TypePal.Services.View.StatusStrip;
+using File = System.IO.File;
 
 namespace TypePal.Services
 {

@@ -6,6 +6,17 @@ using System.Text.RegularExpressions;
 namespace TypePal.Utils
 {
     /// <summary>
+    /// The type bits of String.GenerateRandomString.
+    /// </summary>
+    class StringHelper
+    {
+        internal enum RandomMode
+        {
+            AlphumericsSymbols = 15 // digits 1, upper case 2, lower case 4, symbols 8
+        }
+    }
+
+    /// <summary>
     /// Within TypePal.Utils an unqualified String names this class; the string keyword still means
     /// System.String.
     /// </summary>

@@ -1,0 +1,305 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TypePal {
+    partial class MainForm {
+        internal MenuStrip menuStrip;
+        internal ToolStripMenuItem FileToolStripMenuItem;
+        internal ToolStripMenuItem NewToolStripMenuItem;
+        internal ToolStripMenuItem OpenToolStripMenuItem;
+        internal ToolStripMenuItem SaveToolStripMenuItem;
+        internal ToolStripMenuItem SaveAsToolStripMenuItem;
+        internal ToolStripMenuItem ExitToolStripMenuItem;
+        internal ToolStripMenuItem EditToolStripMenuItem;
+        internal ToolStripMenuItem UndoToolStripMenuItem;
+        internal ToolStripMenuItem RedoToolStripMenuItem;
+        internal ToolStripMenuItem CutToolStripMenuItem;
+        internal ToolStripMenuItem CopyToolStripMenuItem;
+        internal ToolStripMenuItem PasteToolStripMenuItem;
+        internal ToolStripMenuItem CutAllToolStripMenuItem;
+        internal ToolStripMenuItem CopyAllToolStripMenuItem;
+        internal ToolStripMenuItem ClearToolStripMenuItem;
+        internal ToolStripMenuItem ClearAndPasteToolStripMenuItem;
+        internal ToolStripMenuItem WindowToolStripMenuItem;
+        internal ToolStripMenuItem WordWrapToolStripMenuItem;
+        internal ToolStripMenuItem WindowTopMost;
+        internal ToolStripMenuItem HideToolStripMenuItem;
+        internal ToolStrip toolStrip1;
+        internal ToolStripButton toolStripButton3;
+        internal ToolStripButton toolStripButton1;
+        internal ToolStripButton toolStripButton12;
+        internal ToolStripButton CutToolStripButton;
+        internal ToolStripButton CopyTextToolStripButton;
+        internal ToolStripButton PasteToolStripButton;
+        internal ToolStripButton toolStripButton10;
+        internal SplitContainer splitContainer1;
+        internal RichTextBox richTextBox;
+        internal System.Windows.Forms.Panel FinderPanel;
+        internal TextBox finderBox1;
+        internal CheckBox FinderCaseSensitive;
+        internal System.Windows.Forms.Panel CManagerPanel;
+        internal TextBox CManagerTextBox;
+        internal ListView CManagerListView;
+        internal System.Windows.Forms.Panel panel7;
+        internal TextBox CManagerTextBoxPreview;
+        internal StatusStrip statusStrip1;
+        internal ToolStripStatusLabel statusLabel;
+
+        private void InitializeComponent() {
+            this.menuStrip = new MenuStrip();
+            this.FileToolStripMenuItem = new ToolStripMenuItem();
+            this.NewToolStripMenuItem = new ToolStripMenuItem();
+            this.OpenToolStripMenuItem = new ToolStripMenuItem();
+            this.SaveToolStripMenuItem = new ToolStripMenuItem();
+            this.SaveAsToolStripMenuItem = new ToolStripMenuItem();
+            this.ExitToolStripMenuItem = new ToolStripMenuItem();
+            this.EditToolStripMenuItem = new ToolStripMenuItem();
+            this.UndoToolStripMenuItem = new ToolStripMenuItem();
+            this.RedoToolStripMenuItem = new ToolStripMenuItem();
+            this.CutToolStripMenuItem = new ToolStripMenuItem();
+            this.CopyToolStripMenuItem = new ToolStripMenuItem();
+            this.PasteToolStripMenuItem = new ToolStripMenuItem();
+            this.CutAllToolStripMenuItem = new ToolStripMenuItem();
+            this.CopyAllToolStripMenuItem = new ToolStripMenuItem();
+            this.ClearToolStripMenuItem = new ToolStripMenuItem();
+            this.ClearAndPasteToolStripMenuItem = new ToolStripMenuItem();
+            this.WindowToolStripMenuItem = new ToolStripMenuItem();
+            this.WordWrapToolStripMenuItem = new ToolStripMenuItem();
+            this.WindowTopMost = new ToolStripMenuItem();
+            this.HideToolStripMenuItem = new ToolStripMenuItem();
+            this.toolStrip1 = new ToolStrip();
+            this.toolStripButton3 = new ToolStripButton();
+            this.toolStripButton1 = new ToolStripButton();
+            this.toolStripButton12 = new ToolStripButton();
+            this.CutToolStripButton = new ToolStripButton();
+            this.CopyTextToolStripButton = new ToolStripButton();
+            this.PasteToolStripButton = new ToolStripButton();
+            this.toolStripButton10 = new ToolStripButton();
+            this.splitContainer1 = new SplitContainer();
+            this.richTextBox = new RichTextBox();
+            this.FinderPanel = new System.Windows.Forms.Panel();
+            this.finderBox1 = new TextBox();
+            this.FinderCaseSensitive = new CheckBox();
+            this.CManagerPanel = new System.Windows.Forms.Panel();
+            this.CManagerTextBox = new TextBox();
+            this.CManagerListView = new ListView();
+            this.panel7 = new System.Windows.Forms.Panel();
+            this.CManagerTextBoxPreview = new TextBox();
+            this.statusStrip1 = new StatusStrip();
+            this.statusLabel = new ToolStripStatusLabel();
+            this.menuStrip.SuspendLayout();
+            this.toolStrip1.SuspendLayout();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            this.statusStrip1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuStrip
+            // 
+            this.menuStrip.Items.AddRange(new ToolStripItem[] {
+                this.FileToolStripMenuItem,
+                this.EditToolStripMenuItem,
+                this.WindowToolStripMenuItem});
+            this.menuStrip.Name = "menuStrip";
+            // 
+            // FileToolStripMenuItem
+            // 
+            this.FileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+                this.NewToolStripMenuItem,
+                this.OpenToolStripMenuItem,
+                this.SaveToolStripMenuItem,
+                this.SaveAsToolStripMenuItem,
+                new ToolStripSeparator(),
+                this.ExitToolStripMenuItem});
+            this.FileToolStripMenuItem.Text = "文件(&F)";
+            this.NewToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.N;
+            this.NewToolStripMenuItem.Text = "新建(&N)";
+            this.NewToolStripMenuItem.Click += new EventHandler(this.NewToolStripMenuItem_Click);
+            this.OpenToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.O;
+            this.OpenToolStripMenuItem.Text = "打开(&O)...";
+            this.OpenToolStripMenuItem.Click += new EventHandler(this.OpenToolStripMenuItem_Click);
+            this.SaveToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.S;
+            this.SaveToolStripMenuItem.Text = "保存(&S)";
+            this.SaveToolStripMenuItem.Click += new EventHandler(this.SaveToolStripMenuItem_Click);
+            this.SaveAsToolStripMenuItem.Text = "另存为(&A)...";
+            this.SaveAsToolStripMenuItem.Click += new EventHandler(this.SaveAsToolStripMenuItem_Click);
+            this.ExitToolStripMenuItem.Text = "退出(&X)";
+            this.ExitToolStripMenuItem.Click += new EventHandler(this.ExitToolStripMenuItem_Click);
+            // 
+            // EditToolStripMenuItem
+            // 
+            this.EditToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+                this.UndoToolStripMenuItem,
+                this.RedoToolStripMenuItem,
+                new ToolStripSeparator(),
+                this.CutToolStripMenuItem,
+                this.CopyToolStripMenuItem,
+                this.PasteToolStripMenuItem,
+                new ToolStripSeparator(),
+                this.CutAllToolStripMenuItem,
+                this.CopyAllToolStripMenuItem,
+                this.ClearToolStripMenuItem,
+                this.ClearAndPasteToolStripMenuItem});
+            this.EditToolStripMenuItem.Text = "编辑(&E)";
+            this.UndoToolStripMenuItem.Enabled = false;
+            this.UndoToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.Z;
+            this.UndoToolStripMenuItem.Text = "撤销(&U)";
+            this.UndoToolStripMenuItem.Click += new EventHandler(this.UndoToolStripMenuItem_Click);
+            this.RedoToolStripMenuItem.Enabled = false;
+            this.RedoToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.Y;
+            this.RedoToolStripMenuItem.Text = "重做(&R)";
+            this.RedoToolStripMenuItem.Click += new EventHandler(this.RedoToolStripMenuItem_Click);
+            this.CutToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.X;
+            this.CutToolStripMenuItem.Text = "剪切(&T)";
+            this.CutToolStripMenuItem.Click += new EventHandler(this.CutToolStripMenuItem_Click);
+            this.CopyToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.C;
+            this.CopyToolStripMenuItem.Text = "复制(&C)";
+            this.CopyToolStripMenuItem.Click += new EventHandler(this.CopyToolStripMenuItem_Click);
+            this.PasteToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.V;
+            this.PasteToolStripMenuItem.Text = "粘贴(&P)";
+            this.PasteToolStripMenuItem.Click += new EventHandler(this.PasteToolStripMenuItem_Click);
+            this.CutAllToolStripMenuItem.Text = "剪切全部";
+            this.CutAllToolStripMenuItem.Click += new EventHandler(this.CutAllToolStripMenuItem_Click);
+            this.CopyAllToolStripMenuItem.Text = "复制全部";
+            this.CopyAllToolStripMenuItem.Click += new EventHandler(this.CopyAllToolStripMenuItem_Click);
+            this.ClearToolStripMenuItem.Text = "清空";
+            this.ClearToolStripMenuItem.Click += new EventHandler(this.ClearToolStripMenuItem_Click);
+            this.ClearAndPasteToolStripMenuItem.Text = "清空并粘贴";
+            this.ClearAndPasteToolStripMenuItem.Click += new EventHandler(this.ClearAndPasteToolStripMenuItem_Click);
+            // 
+            // WindowToolStripMenuItem
+            // 
+            this.WindowToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+                this.WordWrapToolStripMenuItem,
+                this.WindowTopMost,
+                this.HideToolStripMenuItem});
+            this.WindowToolStripMenuItem.Text = "窗口(&W)";
+            this.WordWrapToolStripMenuItem.Text = "自动换行(&W)";
+            this.WordWrapToolStripMenuItem.Click += new EventHandler(this.WordWrapToolStripMenuItem_Click);
+            this.WindowTopMost.Tag = "WindowTopmost";
+            this.WindowTopMost.Text = "窗口置顶(&T)";
+            this.WindowTopMost.Click += new EventHandler(this.WindowTopMost_Click);
+            this.HideToolStripMenuItem.ShortcutKeyDisplayString = "Alt+H";
+            this.HideToolStripMenuItem.Text = "隐藏窗口(&H)";
+            this.HideToolStripMenuItem.Click += new EventHandler(this.HideToolStripMenuItem_Click);
+            // 
+            // toolStrip1
+            // 
+            this.toolStrip1.GripStyle = ToolStripGripStyle.Hidden;
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] {
+                this.toolStripButton3,
+                new ToolStripSeparator(),
+                this.toolStripButton1,
+                this.toolStripButton12,
+                new ToolStripSeparator(),
+                this.CutToolStripButton,
+                this.CopyTextToolStripButton,
+                this.PasteToolStripButton,
+                new ToolStripSeparator(),
+                this.toolStripButton10});
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStripButton3.Text = "一键排版";
+            this.toolStripButton1.Enabled = false;
+            this.toolStripButton1.Text = "撤销";
+            this.toolStripButton1.Click += new EventHandler(this.UndoToolStripMenuItem_Click);
+            this.toolStripButton12.Enabled = false;
+            this.toolStripButton12.Text = "重做";
+            this.toolStripButton12.Click += new EventHandler(this.RedoToolStripMenuItem_Click);
+            this.CutToolStripButton.Text = "剪切";
+            this.CutToolStripButton.Click += new EventHandler(this.CutToolStripMenuItem_Click);
+            this.CopyTextToolStripButton.Text = "复制";
+            this.CopyTextToolStripButton.Click += new EventHandler(this.CopyToolStripMenuItem_Click);
+            this.PasteToolStripButton.Text = "粘贴";
+            this.PasteToolStripButton.Click += new EventHandler(this.PasteToolStripMenuItem_Click);
+            this.toolStripButton10.Text = "置顶";
+            this.toolStripButton10.Click += new EventHandler(this.WindowTopMost_Click);
+            // 
+            // splitContainer1
+            // 
+            this.splitContainer1.Dock = DockStyle.Fill;
+            this.splitContainer1.Panel1.Controls.Add(this.richTextBox);
+            this.splitContainer1.Panel2.Controls.Add(this.CManagerPanel);
+            this.splitContainer1.Panel2.Controls.Add(this.FinderPanel);
+            this.splitContainer1.Size = new Size(984, 510);
+            this.splitContainer1.SplitterDistance = 680;
+            this.splitContainer1.Name = "splitContainer1";
+            // 
+            // richTextBox
+            // 
+            this.richTextBox.BorderStyle = BorderStyle.None;
+            this.richTextBox.Dock = DockStyle.Fill;
+            this.richTextBox.Font = Services.Config.textFont;
+            this.richTextBox.HideSelection = false;
+            this.richTextBox.Name = "richTextBox";
+            this.richTextBox.SelectionChanged += new EventHandler(this.RichTextBox_SelectionChanged);
+            // 
+            // FinderPanel
+            // 
+            this.FinderPanel.Controls.Add(this.FinderCaseSensitive);
+            this.FinderPanel.Controls.Add(this.finderBox1);
+            this.FinderPanel.Dock = DockStyle.Fill;
+            this.FinderPanel.Padding = new Padding(6);
+            this.finderBox1.Dock = DockStyle.Top;
+            this.finderBox1.Name = "finderBox1";
+            this.FinderCaseSensitive.Dock = DockStyle.Top;
+            this.FinderCaseSensitive.Text = "区分大小写";
+            // 
+            // CManagerPanel
+            // 
+            this.CManagerPanel.Controls.Add(this.CManagerListView);
+            this.CManagerPanel.Controls.Add(this.panel7);
+            this.CManagerPanel.Controls.Add(this.CManagerTextBox);
+            this.CManagerPanel.Dock = DockStyle.Fill;
+            this.CManagerPanel.Visible = false;
+            this.CManagerTextBox.Dock = DockStyle.Top;
+            this.CManagerTextBox.Name = "CManagerTextBox";
+            this.CManagerListView.Columns.Add("剪贴板历史", 280);
+            this.CManagerListView.Dock = DockStyle.Fill;
+            this.CManagerListView.FullRowSelect = true;
+            this.CManagerListView.HeaderStyle = ColumnHeaderStyle.None;
+            this.CManagerListView.MultiSelect = false;
+            this.CManagerListView.Name = "CManagerListView";
+            this.CManagerListView.View = View.Details;
+            this.panel7.Controls.Add(this.CManagerTextBoxPreview);
+            this.panel7.Dock = DockStyle.Bottom;
+            this.panel7.Height = 150;
+            this.panel7.Visible = false;
+            this.CManagerTextBoxPreview.Dock = DockStyle.Fill;
+            this.CManagerTextBoxPreview.Multiline = true;
+            this.CManagerTextBoxPreview.ReadOnly = true;
+            this.CManagerTextBoxPreview.ScrollBars = ScrollBars.Vertical;
+            this.CManagerTextBoxPreview.Visible = false;
+            // 
+            // statusStrip1
+            // 
+            this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.statusLabel });
+            this.statusStrip1.Name = "statusStrip1";
+            this.statusLabel.Name = "statusLabel";
+            this.statusLabel.Text = "就绪";
+            // 
+            // MainForm
+            // 
+            this.ClientSize = new Size(984, 581);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.menuStrip);
+            this.MainMenuStrip = this.menuStrip;
+            this.Name = "MainForm";
+            this.FormClosing += new FormClosingEventHandler(this.MainForm_FormClosing);
+            this.menuStrip.ResumeLayout(false);
+            this.menuStrip.PerformLayout();
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            this.splitContainer1.ResumeLayout(false);
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Windows.Forms;
+using TypePal.Services;
+
+namespace TypePal.UI.Widgets
+{
+    internal class ClipboardHelper
+    {
+        internal static bool IsClipboardDataAvailable()
+        {
+            return Clipboard.ContainsText() || Clipboard.ContainsFileDropList();
+        }
+
+        /// <summary>
+        /// Pastes the clipboard's text at the caret. A copied file is read and its text pasted
+        /// instead.
+        /// </summary>
+        internal static void GetText(RichTextBox textBox)
+        {
+            if (Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList().Count > 0)
+            {
+                textBox.SelectedText = Files.GetText(Clipboard.GetFileDropList()[0], true);
+            }
+            else if (Clipboard.ContainsText())
+            {
+                textBox.SelectedText = Clipboard.GetText();
+            }
+        }
+    }
+}
