@@ -21,6 +21,8 @@ namespace TypePal {
         internal ToolStripMenuItem CopyAllToolStripMenuItem;
         internal ToolStripMenuItem ClearToolStripMenuItem;
         internal ToolStripMenuItem ClearAndPasteToolStripMenuItem;
+        internal ToolStripMenuItem FormatToolStripMenuItem;
+        internal ToolStripMenuItem SettingsToolStripMenuItem;
         internal ToolStripMenuItem WindowToolStripMenuItem;
         internal ToolStripMenuItem WordWrapToolStripMenuItem;
         internal ToolStripMenuItem WindowTopMost;
@@ -64,6 +66,8 @@ namespace TypePal {
             this.CopyAllToolStripMenuItem = new ToolStripMenuItem();
             this.ClearToolStripMenuItem = new ToolStripMenuItem();
             this.ClearAndPasteToolStripMenuItem = new ToolStripMenuItem();
+            this.FormatToolStripMenuItem = new ToolStripMenuItem();
+            this.SettingsToolStripMenuItem = new ToolStripMenuItem();
             this.WindowToolStripMenuItem = new ToolStripMenuItem();
             this.WordWrapToolStripMenuItem = new ToolStripMenuItem();
             this.WindowTopMost = new ToolStripMenuItem();
@@ -101,6 +105,7 @@ namespace TypePal {
             this.menuStrip.Items.AddRange(new ToolStripItem[] {
                 this.FileToolStripMenuItem,
                 this.EditToolStripMenuItem,
+                this.SettingsToolStripMenuItem,
                 this.WindowToolStripMenuItem});
             this.menuStrip.Name = "menuStrip";
             // 
@@ -131,6 +136,8 @@ namespace TypePal {
             // EditToolStripMenuItem
             // 
             this.EditToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+                this.FormatToolStripMenuItem,
+                new ToolStripSeparator(),
                 this.UndoToolStripMenuItem,
                 this.RedoToolStripMenuItem,
                 new ToolStripSeparator(),
@@ -143,6 +150,9 @@ namespace TypePal {
                 this.ClearToolStripMenuItem,
                 this.ClearAndPasteToolStripMenuItem});
             this.EditToolStripMenuItem.Text = "编辑(&E)";
+            this.FormatToolStripMenuItem.ShortcutKeyDisplayString = "Alt+Q";
+            this.FormatToolStripMenuItem.Text = "一键排版(&Q)";
+            this.FormatToolStripMenuItem.Click += new EventHandler(this.FormatToolStripMenuItem_Click);
             this.UndoToolStripMenuItem.Enabled = false;
             this.UndoToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.Z;
             this.UndoToolStripMenuItem.Text = "撤销(&U)";
@@ -168,6 +178,32 @@ namespace TypePal {
             this.ClearToolStripMenuItem.Click += new EventHandler(this.ClearToolStripMenuItem_Click);
             this.ClearAndPasteToolStripMenuItem.Text = "清空并粘贴";
             this.ClearAndPasteToolStripMenuItem.Click += new EventHandler(this.ClearAndPasteToolStripMenuItem_Click);
+            // 
+            // SettingsToolStripMenuItem
+            // 
+            this.SettingsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+                this.SettingItem("clearAndPasteBeforeAction", "排版前清空并粘贴"),
+                new ToolStripSeparator(),
+                this.SettingItem("clearStartEndNoise", "去除行首尾半角字符"),
+                this.SettingItem("removeWordCountLineBreaks", "合并段中断行"),
+                this.SettingItem("trimParagraphSpaces", "去除段前空格"),
+                this.SettingItem("switchParaIndent", "段首缩进"),
+                this.SettingItem("MergeLineBreaks", "合并换行"),
+                this.SettingItem("addSpacesInEmptyLines", "空行插入空格"),
+                this.SettingItem("PunctuatorFix", "标点修正"),
+                this.SettingItem("QuotesFix", "引号修正"),
+                this.SettingItem("fixTildeToDash", "波浪号改为破折号"),
+                this.SettingItem("HalfFullCharTrans", "半全角转换"),
+                this.SettingItem("HalfFullCharTrans_ToFull", "转换为全角"),
+                this.SettingItem("articleSignature", "添加文章前后缀"),
+                new ToolStripSeparator(),
+                this.SettingItem("copyAllTextAfterAction", "排版后复制全部"),
+                this.SettingItem("cutAllTextAfterAction", "排版后剪切全部"),
+                this.SettingItem("minimizeAfterAction", "排版后最小化"),
+                new ToolStripSeparator(),
+                this.SettingItem("clipboardMonitor", "监控剪贴板"),
+                this.SettingItem("AutoFormatOnCopy", "复制时自动排版")});
+            this.SettingsToolStripMenuItem.Text = "设置(&S)";
             // 
             // WindowToolStripMenuItem
             // 
@@ -201,6 +237,7 @@ namespace TypePal {
                 this.toolStripButton10});
             this.toolStrip1.Name = "toolStrip1";
             this.toolStripButton3.Text = "一键排版";
+            this.toolStripButton3.Click += new EventHandler(this.FormatToolStripMenuItem_Click);
             this.toolStripButton1.Enabled = false;
             this.toolStripButton1.Text = "撤销";
             this.toolStripButton1.Click += new EventHandler(this.UndoToolStripMenuItem_Click);

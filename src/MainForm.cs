@@ -25,13 +25,33 @@ namespace TypePal {
         }
 
         /// <summary>
-        /// The hotkeys that Kernel.InitUI registers: 100 is Alt+H.
+        /// The hotkeys that Kernel.InitUI registers: 100 is Alt+H, 101 Alt+Q.
         /// </summary>
         protected override void WndProc(ref Message m) {
             if (m.Msg == WM_HOTKEY && m.WParam.ToInt32() == 100) {
                 Action.ToggleMainForm();
+            } else if (m.Msg == WM_HOTKEY && m.WParam.ToInt32() == 101) {
+                Action.Format();
             }
             base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// A checkable item of the settings menu; its Tag names the setting.
+        /// </summary>
+        private ToolStripMenuItem SettingItem(string key, string text) {
+            var item = new ToolStripMenuItem(text) { CheckOnClick = true, Tag = key };
+            item.Click += new EventHandler(this.SettingToolStripMenuItem_Click);
+            return item;
+        }
+
+        private void SettingToolStripMenuItem_Click(object sender, EventArgs e) {
+            var item = (ToolStripMenuItem)sender;
+            Config.SetStatus((string)item.Tag, item.Checked);
+        }
+
+        private void FormatToolStripMenuItem_Click(object sender, EventArgs e) {
+            Action.Format();
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e) {

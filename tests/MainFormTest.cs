@@ -79,6 +79,16 @@ namespace TypePal.Tests
         }
 
         [Fact]
+        public void PastingACopiedFileInsertsItsText()
+        {
+            string path = TempFile("文件里的文字", Encoding.GetEncoding("GB18030"));
+            NewText("");
+            App.Ui(() => Clipboard.SetFileDropList(new System.Collections.Specialized.StringCollection { path }));
+            App.Ui(() => form.PasteToolStripMenuItem.PerformClick());
+            Assert.Equal("文件里的文字", App.Text);
+        }
+
+        [Fact]
         public void WholeTextCommandsCopyCutClearAndPaste()
         {
             NewText("全文");

@@ -160,6 +160,38 @@ namespace TypePal.Services {
             Kernel.mainForm.Show();
         }
 
+        /// <summary>
+        /// 一键排版: TextProcessor.Main runs on a worker while the editor is locked; its result
+        /// replaces the text as one undo step.
+        /// </summary>
+        internal static void Format() {
+            if (Config.GetStatus("clearAndPasteBeforeAction")) {
+                ClearAndPaste();
+            }
+            string text = Kernel.textBox.Text.Replace("\r\n", "\n");
+            Modules.MainForm.Common.ToggleEditor(false);
+            View.StatusStrip.Show("排版中...", "", true);
+            new BackgroundWorkerHelper((worker, e) => e.Result = TextProcessor.Main.Run(text), result => {
+                Kernel.SetText((string)result);
+                Modules.MainForm.Common.ToggleEditor(true);
+                View.StatusStrip.Show("就绪");
+                if (Config.GetStatus("copyAllTextAfterAction")) {
+                    CopyAllText();
+                }
+                if (Config.GetStatus("cutAllTextAfterAction")) {
+                    CutAllText();
+                }
+                if (Config.GetStatus("minimizeAfterAction")) {
+                    Kernel.mainForm.WindowState = FormWindowState.Minimized;
+                }
+                NotifyPopup.Show("排版完成");
+            }, null, error => {
+                Modules.MainForm.Common.ToggleEditor(true);
+                View.StatusStrip.Show("就绪");
+                MessageBox.Show(error.Message, "排版出错", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }).Start();
+        }
+
         internal static void CheckFileModified() {
             // Only files with a path are tracked. For an unsaved new document the title gets no "
             // *" and IsModified is left unchanged.

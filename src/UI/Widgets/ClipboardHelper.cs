@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using System.Windows.Forms;
 using TypePal.Services;
 
@@ -16,9 +17,11 @@ namespace TypePal.UI.Widgets
         /// </summary>
         internal static void GetText(RichTextBox textBox)
         {
-            if (Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList().Count > 0)
+            // Mono answers null here when the clipboard holds no file.
+            StringCollection files = Clipboard.GetFileDropList();
+            if (files != null && files.Count > 0)
             {
-                textBox.SelectedText = Files.GetText(Clipboard.GetFileDropList()[0], true);
+                textBox.SelectedText = Files.GetText(files[0], true);
             }
             else if (Clipboard.ContainsText())
             {
