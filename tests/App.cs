@@ -20,32 +20,29 @@ namespace TypePal.Tests
     internal static class App
     {
         private static MainForm form;
+        private static readonly ManualResetEventSlim ready = new ManualResetEventSlim();
 
-        internal static MainForm Form => form ?? FirstStart();
+        internal static MainForm Form => form ?? Start();
 
         /// <summary>
-        /// The first start of a run begins from the default settings and an empty history.
+        /// The first start of a run begins from the default settings and an empty history. Each
+        /// window that closes is followed by a new one on the same thread, as Mono's WinForms
+        /// keeps its synchronization context on the first UI thread.
         /// </summary>
-        private static MainForm FirstStart()
+        private static MainForm Start()
         {
             string folder = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
             System.IO.File.Delete(Path.Combine(folder, "config.db"));
             System.IO.File.Delete(Path.Combine(folder, "clipboard.db"));
-            return Start();
-        }
-
-        /// <summary>
-        /// Starts the window; with fresh, the settings are read again from config.db.
-        /// </summary>
-        internal static MainForm Start()
-        {
-            Config.items = null;
-            var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
             {
-                form = new MainForm();
-                form.Shown += (s, e) => ready.Set();
-                Application.Run(form);
+                while (true)
+                {
+                    Config.items = null;
+                    form = new MainForm();
+                    form.Shown += (s, e) => ready.Set();
+                    Application.Run(form);
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
@@ -55,12 +52,15 @@ namespace TypePal.Tests
         }
 
         /// <summary>
-        /// Closes the window the way the user does and waits until its settings are saved.
+        /// Closes the window the way the user does, so that its settings are saved, and waits for
+        /// the next one, which reads them again.
         /// </summary>
         internal static MainForm Restart()
         {
+            ready.Reset();
             Ui(() => form.Close());
-            return Start();
+            Assert.True(ready.Wait(20000), "the window did not open again");
+            return form;
         }
 
         internal static T Ui<T>(Func<T> func) => (T)Form.Invoke(func);

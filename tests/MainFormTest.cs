@@ -37,6 +37,7 @@ namespace TypePal.Tests
         [Fact]
         public void StartShowsTheTitleAndTheColoursFromTheSettings()
         {
+            NewText("");
             Assert.Matches(@"^排版助手 TypePal \d+\.\d+\.\d+ 内测版$", App.Ui(() => form.Text));
             Assert.Equal(Color.FromArgb(int.Parse(Config.Get("bgc"))), form.richTextBox.BackColor);
             Assert.Equal(Color.FromArgb(int.Parse(Config.Get("fgc"))), form.richTextBox.ForeColor);
