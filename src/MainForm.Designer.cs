@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 namespace TypePal {
     partial class MainForm {
+        private System.ComponentModel.IContainer components = null;
         internal MenuStrip menuStrip;
         internal ToolStripMenuItem FileToolStripMenuItem;
         internal ToolStripMenuItem NewToolStripMenuItem;
@@ -21,12 +22,14 @@ namespace TypePal {
         internal ToolStripMenuItem CopyAllToolStripMenuItem;
         internal ToolStripMenuItem ClearToolStripMenuItem;
         internal ToolStripMenuItem ClearAndPasteToolStripMenuItem;
+        internal ToolStripMenuItem FindToolStripMenuItem;
         internal ToolStripMenuItem FormatToolStripMenuItem;
         internal ToolStripMenuItem SettingsToolStripMenuItem;
         internal ToolStripMenuItem WindowToolStripMenuItem;
         internal ToolStripMenuItem WordWrapToolStripMenuItem;
         internal ToolStripMenuItem WindowTopMost;
         internal ToolStripMenuItem HideToolStripMenuItem;
+        internal ToolStripMenuItem ClipboardManagerToolStripMenuItem;
         internal ToolStrip toolStrip1;
         internal ToolStripButton toolStripButton3;
         internal ToolStripButton toolStripButton1;
@@ -38,7 +41,12 @@ namespace TypePal {
         internal SplitContainer splitContainer1;
         internal RichTextBox richTextBox;
         internal System.Windows.Forms.Panel FinderPanel;
+        internal Label FinderLabel;
         internal TextBox finderBox1;
+        internal Label ReplaceLabel;
+        internal TextBox replaceBox1;
+        internal Button FindNextButton;
+        internal Button ReplaceAllButton;
         internal CheckBox FinderCaseSensitive;
         internal System.Windows.Forms.Panel CManagerPanel;
         internal TextBox CManagerTextBox;
@@ -47,8 +55,17 @@ namespace TypePal {
         internal TextBox CManagerTextBoxPreview;
         internal StatusStrip statusStrip1;
         internal ToolStripStatusLabel statusLabel;
+        internal Timer clipboardTimer;
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
 
         private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
             this.menuStrip = new MenuStrip();
             this.FileToolStripMenuItem = new ToolStripMenuItem();
             this.NewToolStripMenuItem = new ToolStripMenuItem();
@@ -66,12 +83,14 @@ namespace TypePal {
             this.CopyAllToolStripMenuItem = new ToolStripMenuItem();
             this.ClearToolStripMenuItem = new ToolStripMenuItem();
             this.ClearAndPasteToolStripMenuItem = new ToolStripMenuItem();
+            this.FindToolStripMenuItem = new ToolStripMenuItem();
             this.FormatToolStripMenuItem = new ToolStripMenuItem();
             this.SettingsToolStripMenuItem = new ToolStripMenuItem();
             this.WindowToolStripMenuItem = new ToolStripMenuItem();
             this.WordWrapToolStripMenuItem = new ToolStripMenuItem();
             this.WindowTopMost = new ToolStripMenuItem();
             this.HideToolStripMenuItem = new ToolStripMenuItem();
+            this.ClipboardManagerToolStripMenuItem = new ToolStripMenuItem();
             this.toolStrip1 = new ToolStrip();
             this.toolStripButton3 = new ToolStripButton();
             this.toolStripButton1 = new ToolStripButton();
@@ -83,7 +102,12 @@ namespace TypePal {
             this.splitContainer1 = new SplitContainer();
             this.richTextBox = new RichTextBox();
             this.FinderPanel = new System.Windows.Forms.Panel();
+            this.FinderLabel = new Label();
             this.finderBox1 = new TextBox();
+            this.ReplaceLabel = new Label();
+            this.replaceBox1 = new TextBox();
+            this.FindNextButton = new Button();
+            this.ReplaceAllButton = new Button();
             this.FinderCaseSensitive = new CheckBox();
             this.CManagerPanel = new System.Windows.Forms.Panel();
             this.CManagerTextBox = new TextBox();
@@ -92,6 +116,7 @@ namespace TypePal {
             this.CManagerTextBoxPreview = new TextBox();
             this.statusStrip1 = new StatusStrip();
             this.statusLabel = new ToolStripStatusLabel();
+            this.clipboardTimer = new Timer(this.components);
             this.menuStrip.SuspendLayout();
             this.toolStrip1.SuspendLayout();
             this.splitContainer1.Panel1.SuspendLayout();
@@ -148,7 +173,9 @@ namespace TypePal {
                 this.CutAllToolStripMenuItem,
                 this.CopyAllToolStripMenuItem,
                 this.ClearToolStripMenuItem,
-                this.ClearAndPasteToolStripMenuItem});
+                this.ClearAndPasteToolStripMenuItem,
+                new ToolStripSeparator(),
+                this.FindToolStripMenuItem});
             this.EditToolStripMenuItem.Text = "编辑(&E)";
             this.FormatToolStripMenuItem.ShortcutKeyDisplayString = "Alt+Q";
             this.FormatToolStripMenuItem.Text = "一键排版(&Q)";
@@ -178,6 +205,9 @@ namespace TypePal {
             this.ClearToolStripMenuItem.Click += new EventHandler(this.ClearToolStripMenuItem_Click);
             this.ClearAndPasteToolStripMenuItem.Text = "清空并粘贴";
             this.ClearAndPasteToolStripMenuItem.Click += new EventHandler(this.ClearAndPasteToolStripMenuItem_Click);
+            this.FindToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.F;
+            this.FindToolStripMenuItem.Text = "查找/替换(&F)";
+            this.FindToolStripMenuItem.Click += new EventHandler(this.FindToolStripMenuItem_Click);
             // 
             // SettingsToolStripMenuItem
             // 
@@ -210,7 +240,9 @@ namespace TypePal {
             this.WindowToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.WordWrapToolStripMenuItem,
                 this.WindowTopMost,
-                this.HideToolStripMenuItem});
+                this.HideToolStripMenuItem,
+                new ToolStripSeparator(),
+                this.ClipboardManagerToolStripMenuItem});
             this.WindowToolStripMenuItem.Text = "窗口(&W)";
             this.WordWrapToolStripMenuItem.Text = "自动换行(&W)";
             this.WordWrapToolStripMenuItem.Click += new EventHandler(this.WordWrapToolStripMenuItem_Click);
@@ -220,6 +252,8 @@ namespace TypePal {
             this.HideToolStripMenuItem.ShortcutKeyDisplayString = "Alt+H";
             this.HideToolStripMenuItem.Text = "隐藏窗口(&H)";
             this.HideToolStripMenuItem.Click += new EventHandler(this.HideToolStripMenuItem_Click);
+            this.ClipboardManagerToolStripMenuItem.Text = "剪贴板管理器(&B)";
+            this.ClipboardManagerToolStripMenuItem.Click += new EventHandler(this.ClipboardManagerToolStripMenuItem_Click);
             // 
             // toolStrip1
             // 
@@ -274,14 +308,40 @@ namespace TypePal {
             // 
             // FinderPanel
             // 
-            this.FinderPanel.Controls.Add(this.FinderCaseSensitive);
+            this.FinderPanel.Controls.Add(this.FinderLabel);
             this.FinderPanel.Controls.Add(this.finderBox1);
+            this.FinderPanel.Controls.Add(this.ReplaceLabel);
+            this.FinderPanel.Controls.Add(this.replaceBox1);
+            this.FinderPanel.Controls.Add(this.FinderCaseSensitive);
+            this.FinderPanel.Controls.Add(this.FindNextButton);
+            this.FinderPanel.Controls.Add(this.ReplaceAllButton);
             this.FinderPanel.Dock = DockStyle.Fill;
-            this.FinderPanel.Padding = new Padding(6);
-            this.finderBox1.Dock = DockStyle.Top;
+            this.FinderLabel.AutoSize = true;
+            this.FinderLabel.Location = new Point(8, 10);
+            this.FinderLabel.Text = "查找内容：";
+            this.finderBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.finderBox1.Location = new Point(8, 30);
             this.finderBox1.Name = "finderBox1";
-            this.FinderCaseSensitive.Dock = DockStyle.Top;
+            this.finderBox1.Size = new Size(280, 23);
+            this.ReplaceLabel.AutoSize = true;
+            this.ReplaceLabel.Location = new Point(8, 62);
+            this.ReplaceLabel.Text = "替换为：";
+            this.replaceBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.replaceBox1.Location = new Point(8, 82);
+            this.replaceBox1.Name = "replaceBox1";
+            this.replaceBox1.Size = new Size(280, 23);
+            this.FinderCaseSensitive.AutoSize = true;
+            this.FinderCaseSensitive.Location = new Point(8, 114);
             this.FinderCaseSensitive.Text = "区分大小写";
+            this.FinderCaseSensitive.CheckedChanged += new EventHandler(this.FinderCaseSensitive_CheckedChanged);
+            this.FindNextButton.Location = new Point(8, 144);
+            this.FindNextButton.Size = new Size(100, 26);
+            this.FindNextButton.Text = "查找下一个";
+            this.FindNextButton.Click += new EventHandler(this.FindNextButton_Click);
+            this.ReplaceAllButton.Location = new Point(116, 144);
+            this.ReplaceAllButton.Size = new Size(100, 26);
+            this.ReplaceAllButton.Text = "全部替换";
+            this.ReplaceAllButton.Click += new EventHandler(this.ReplaceAllButton_Click);
             // 
             // CManagerPanel
             // 
@@ -292,6 +352,7 @@ namespace TypePal {
             this.CManagerPanel.Visible = false;
             this.CManagerTextBox.Dock = DockStyle.Top;
             this.CManagerTextBox.Name = "CManagerTextBox";
+            this.CManagerTextBox.TextChanged += new EventHandler(this.CManagerTextBox_TextChanged);
             this.CManagerListView.Columns.Add("剪贴板历史", 280);
             this.CManagerListView.Dock = DockStyle.Fill;
             this.CManagerListView.FullRowSelect = true;
@@ -299,6 +360,10 @@ namespace TypePal {
             this.CManagerListView.MultiSelect = false;
             this.CManagerListView.Name = "CManagerListView";
             this.CManagerListView.View = View.Details;
+            this.CManagerListView.Click += new EventHandler(this.CManagerListView_Click);
+            this.CManagerListView.DoubleClick += new EventHandler(this.CManagerListView_DoubleClick);
+            this.CManagerListView.KeyDown += new KeyEventHandler(this.CManagerListView_KeyDown);
+            this.CManagerListView.Resize += new EventHandler(this.CManagerListView_Resize);
             this.panel7.Controls.Add(this.CManagerTextBoxPreview);
             this.panel7.Dock = DockStyle.Bottom;
             this.panel7.Height = 150;
@@ -315,6 +380,11 @@ namespace TypePal {
             this.statusStrip1.Name = "statusStrip1";
             this.statusLabel.Name = "statusLabel";
             this.statusLabel.Text = "就绪";
+            // 
+            // clipboardTimer
+            // 
+            this.clipboardTimer.Interval = 500;
+            this.clipboardTimer.Tick += new EventHandler(this.ClipboardTimer_Tick);
             // 
             // MainForm
             // 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using TypePal.Services;
+using TypePal.Services.TextProcessor;
 using TypePal.UI.Widgets;
 using Action = TypePal.Services.Action;
 
@@ -10,11 +11,14 @@ namespace TypePal {
     /// </summary>
     internal partial class MainForm : Form {
         private const int WM_HOTKEY = 0x0312;
+        private string lastClipboardText;
 
         public MainForm() {
             InitializeComponent();
             RichTextBoxContextMenuManager.Init(richTextBox);
             Kernel.Init(this);
+            lastClipboardText = Clipboard.GetText();
+            clipboardTimer.Start();
         }
 
         /// <summary>
@@ -131,6 +135,76 @@ namespace TypePal {
 
         private void HideToolStripMenuItem_Click(object sender, EventArgs e) {
             Action.ToggleMainForm();
+        }
+
+        /// <summary>
+        /// Watches the clipboard's text by polling: Windows' clipboard messages do not reach Mono.
+        /// </summary>
+        private void ClipboardTimer_Tick(object sender, EventArgs e) {
+            string text;
+            try {
+                text = Clipboard.GetText();
+            } catch (Exception) {
+                // The clipboard can be busy (Windows) or hold data Mono cannot read; the next tick
+                // tries again.
+                return;
+            }
+            if (text == lastClipboardText) {
+                return;
+            }
+            lastClipboardText = text;
+            Action.CheckClipboard();
+            if (Config.GetStatus("clipboardMonitor")) {
+                ClipboardManager.GetNewItem(text);
+            }
+            // The editor's own text, copied by 复制全部 or after a format, is not formatted again.
+            if (Config.GetStatus("AutoFormatOnCopy") && text != "" && text.Replace("\r\n", "\n") != richTextBox.Text.Replace("\r\n", "\n")) {
+                Kernel.SetText(text);
+                Action.Format();
+            }
+        }
+
+        private void FindToolStripMenuItem_Click(object sender, EventArgs e) {
+            TextFinder.Toggle();
+        }
+
+        private void FindNextButton_Click(object sender, EventArgs e) {
+            TextFinder.Find(finderBox1.Text);
+        }
+
+        private void ReplaceAllButton_Click(object sender, EventArgs e) {
+            TextFinder.ReplaceAll(finderBox1.Text, replaceBox1.Text);
+        }
+
+        private void FinderCaseSensitive_CheckedChanged(object sender, EventArgs e) {
+            TextFinder.Options["caseSensitive"] = FinderCaseSensitive.Checked;
+            Config.SetStatus("caseSensitive", FinderCaseSensitive.Checked);
+        }
+
+        private void ClipboardManagerToolStripMenuItem_Click(object sender, EventArgs e) {
+            ClipboardManager.Toggle();
+        }
+
+        private void CManagerTextBox_TextChanged(object sender, EventArgs e) {
+            ClipboardManager.Search(CManagerTextBox.Text);
+        }
+
+        private void CManagerListView_Click(object sender, EventArgs e) {
+            ClipboardManager.ListViewItemClick();
+        }
+
+        private void CManagerListView_DoubleClick(object sender, EventArgs e) {
+            ClipboardManager.CopySelectedItemToClipboardAndRichTextBox();
+        }
+
+        private void CManagerListView_KeyDown(object sender, KeyEventArgs e) {
+            if (e.KeyCode == Keys.Enter) {
+                ClipboardManager.CopySelectedItemToClipboardAndRichTextBox();
+            }
+        }
+
+        private void CManagerListView_Resize(object sender, EventArgs e) {
+            ClipboardManager.ListViewResize();
         }
     }
 }

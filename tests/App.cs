@@ -143,12 +143,17 @@ namespace TypePal.Tests
         /// </summary>
         internal static void Select(int start, int length)
         {
-            Ui(() =>
-            {
-                Form.richTextBox.Select(start, length);
-                typeof(RichTextBox).GetMethod("OnSelectionChanged", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(Form.richTextBox, new object[] { EventArgs.Empty });
-            });
+            Ui(() => Form.richTextBox.Select(start, length));
+            Raise(Form.richTextBox, "OnSelectionChanged", EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Raises a control's event as the user's mouse or keys would, through its On... method.
+        /// </summary>
+        internal static void Raise(Control control, string method, EventArgs e)
+        {
+            Ui(() => control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
+                .Invoke(control, new object[] { e }));
         }
 
         /// <summary>
