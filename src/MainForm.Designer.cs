@@ -24,6 +24,14 @@ namespace TypePal {
         internal ToolStripMenuItem ClearAndPasteToolStripMenuItem;
         internal ToolStripMenuItem FindToolStripMenuItem;
         internal ToolStripMenuItem FormatToolStripMenuItem;
+        internal ToolStripMenuItem ToolsToolStripMenuItem;
+        internal ToolStripMenuItem ToFullToolStripMenuItem;
+        internal ToolStripMenuItem ToHalfToolStripMenuItem;
+        internal ToolStripMenuItem RemoveDuplicatesToolStripMenuItem;
+        internal ToolStripMenuItem RemoveHtmlTagsToolStripMenuItem;
+        internal ToolStripMenuItem RemoveUBBTagsToolStripMenuItem;
+        internal ToolStripMenuItem RandomStringToolStripMenuItem;
+        internal ToolStripMenuItem StatisticsToolStripMenuItem;
         internal ToolStripMenuItem SettingsToolStripMenuItem;
         internal ToolStripMenuItem WindowToolStripMenuItem;
         internal ToolStripMenuItem WordWrapToolStripMenuItem;
@@ -85,6 +93,14 @@ namespace TypePal {
             this.ClearAndPasteToolStripMenuItem = new ToolStripMenuItem();
             this.FindToolStripMenuItem = new ToolStripMenuItem();
             this.FormatToolStripMenuItem = new ToolStripMenuItem();
+            this.ToolsToolStripMenuItem = new ToolStripMenuItem();
+            this.ToFullToolStripMenuItem = new ToolStripMenuItem();
+            this.ToHalfToolStripMenuItem = new ToolStripMenuItem();
+            this.RemoveDuplicatesToolStripMenuItem = new ToolStripMenuItem();
+            this.RemoveHtmlTagsToolStripMenuItem = new ToolStripMenuItem();
+            this.RemoveUBBTagsToolStripMenuItem = new ToolStripMenuItem();
+            this.RandomStringToolStripMenuItem = new ToolStripMenuItem();
+            this.StatisticsToolStripMenuItem = new ToolStripMenuItem();
             this.SettingsToolStripMenuItem = new ToolStripMenuItem();
             this.WindowToolStripMenuItem = new ToolStripMenuItem();
             this.WordWrapToolStripMenuItem = new ToolStripMenuItem();
@@ -130,6 +146,7 @@ namespace TypePal {
             this.menuStrip.Items.AddRange(new ToolStripItem[] {
                 this.FileToolStripMenuItem,
                 this.EditToolStripMenuItem,
+                this.ToolsToolStripMenuItem,
                 this.SettingsToolStripMenuItem,
                 this.WindowToolStripMenuItem});
             this.menuStrip.Name = "menuStrip";
@@ -208,6 +225,33 @@ namespace TypePal {
             this.FindToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.F;
             this.FindToolStripMenuItem.Text = "查找/替换(&F)";
             this.FindToolStripMenuItem.Click += new EventHandler(this.FindToolStripMenuItem_Click);
+            // 
+            // ToolsToolStripMenuItem
+            // 
+            this.ToolsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+                this.ToFullToolStripMenuItem,
+                this.ToHalfToolStripMenuItem,
+                this.RemoveDuplicatesToolStripMenuItem,
+                this.RemoveHtmlTagsToolStripMenuItem,
+                this.RemoveUBBTagsToolStripMenuItem,
+                new ToolStripSeparator(),
+                this.RandomStringToolStripMenuItem,
+                this.StatisticsToolStripMenuItem});
+            this.ToolsToolStripMenuItem.Text = "工具(&T)";
+            this.ToFullToolStripMenuItem.Text = "转为全角";
+            this.ToFullToolStripMenuItem.Click += new EventHandler(this.ToFullToolStripMenuItem_Click);
+            this.ToHalfToolStripMenuItem.Text = "转为半角";
+            this.ToHalfToolStripMenuItem.Click += new EventHandler(this.ToHalfToolStripMenuItem_Click);
+            this.RemoveDuplicatesToolStripMenuItem.Text = "删除重复行";
+            this.RemoveDuplicatesToolStripMenuItem.Click += new EventHandler(this.RemoveDuplicatesToolStripMenuItem_Click);
+            this.RemoveHtmlTagsToolStripMenuItem.Text = "去除 HTML 标签";
+            this.RemoveHtmlTagsToolStripMenuItem.Click += new EventHandler(this.RemoveHtmlTagsToolStripMenuItem_Click);
+            this.RemoveUBBTagsToolStripMenuItem.Text = "去除 UBB 标签";
+            this.RemoveUBBTagsToolStripMenuItem.Click += new EventHandler(this.RemoveUBBTagsToolStripMenuItem_Click);
+            this.RandomStringToolStripMenuItem.Text = "插入随机字符串";
+            this.RandomStringToolStripMenuItem.Click += new EventHandler(this.RandomStringToolStripMenuItem_Click);
+            this.StatisticsToolStripMenuItem.Text = "字数统计";
+            this.StatisticsToolStripMenuItem.Click += new EventHandler(this.StatisticsToolStripMenuItem_Click);
             // 
             // SettingsToolStripMenuItem
             // 

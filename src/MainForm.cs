@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using TypePal.Services;
 using TypePal.Services.TextProcessor;
 using TypePal.UI.Widgets;
+using TypePal.Utils;
 using Action = TypePal.Services.Action;
 
 namespace TypePal {
@@ -162,6 +163,34 @@ namespace TypePal {
                 Kernel.SetText(text);
                 Action.Format();
             }
+        }
+
+        private void ToFullToolStripMenuItem_Click(object sender, EventArgs e) {
+            Action.TransformText(text => HalfFullCharTrans.ToFull(text, Config.GetInt("HalfFullCharTransType")));
+        }
+
+        private void ToHalfToolStripMenuItem_Click(object sender, EventArgs e) {
+            Action.TransformText(text => HalfFullCharTrans.ToHalf(text, Config.GetInt("HalfFullCharTransType")));
+        }
+
+        private void RemoveDuplicatesToolStripMenuItem_Click(object sender, EventArgs e) {
+            Action.TransformText(RemoveDuplicates.Do);
+        }
+
+        private void RemoveHtmlTagsToolStripMenuItem_Click(object sender, EventArgs e) {
+            Action.TransformText(Utils.String.RemoveHtmlTags);
+        }
+
+        private void RemoveUBBTagsToolStripMenuItem_Click(object sender, EventArgs e) {
+            Action.TransformText(Utils.String.RemoveUBBTags);
+        }
+
+        private void RandomStringToolStripMenuItem_Click(object sender, EventArgs e) {
+            richTextBox.SelectedText = Utils.String.GenerateRandomString(16, Config.GetInt("GenerateRandomStringType"));
+        }
+
+        private void StatisticsToolStripMenuItem_Click(object sender, EventArgs e) {
+            MessageBox.Show(TextStatistics.Info(richTextBox.Text.Replace("\r\n", "\n")), "字数统计", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void FindToolStripMenuItem_Click(object sender, EventArgs e) {

@@ -192,6 +192,13 @@ namespace TypePal.Services {
             }).Start();
         }
 
+        /// <summary>
+        /// Converts the whole text, taken with line breaks as "\n", as one undo step.
+        /// </summary>
+        internal static void TransformText(Func<string, string> transform) {
+            Kernel.SetText(transform(Kernel.textBox.Text.Replace("\r\n", "\n")));
+        }
+
         internal static void CheckFileModified() {
             // Only files with a path are tracked. For an unsaved new document the title gets no "
             // *" and IsModified is left unchanged.
