@@ -38,6 +38,8 @@ namespace TypePal {
         internal ToolStripMenuItem WindowTopMost;
         internal ToolStripMenuItem HideToolStripMenuItem;
         internal ToolStripMenuItem ClipboardManagerToolStripMenuItem;
+        internal ToolStripMenuItem HelpToolStripMenuItem;
+        internal ToolStripMenuItem CheckUpdateToolStripMenuItem;
         internal ToolStrip toolStrip1;
         internal ToolStripButton toolStripButton3;
         internal ToolStripButton toolStripButton1;
@@ -107,6 +109,8 @@ namespace TypePal {
             this.WindowTopMost = new ToolStripMenuItem();
             this.HideToolStripMenuItem = new ToolStripMenuItem();
             this.ClipboardManagerToolStripMenuItem = new ToolStripMenuItem();
+            this.HelpToolStripMenuItem = new ToolStripMenuItem();
+            this.CheckUpdateToolStripMenuItem = new ToolStripMenuItem();
             this.toolStrip1 = new ToolStrip();
             this.toolStripButton3 = new ToolStripButton();
             this.toolStripButton1 = new ToolStripButton();
@@ -148,7 +152,8 @@ namespace TypePal {
                 this.EditToolStripMenuItem,
                 this.ToolsToolStripMenuItem,
                 this.SettingsToolStripMenuItem,
-                this.WindowToolStripMenuItem});
+                this.WindowToolStripMenuItem,
+                this.HelpToolStripMenuItem});
             this.menuStrip.Name = "menuStrip";
             // 
             // FileToolStripMenuItem
@@ -298,6 +303,13 @@ namespace TypePal {
             this.HideToolStripMenuItem.Click += new EventHandler(this.HideToolStripMenuItem_Click);
             this.ClipboardManagerToolStripMenuItem.Text = "剪贴板管理器(&B)";
             this.ClipboardManagerToolStripMenuItem.Click += new EventHandler(this.ClipboardManagerToolStripMenuItem_Click);
+            // 
+            // HelpToolStripMenuItem
+            // 
+            this.HelpToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.CheckUpdateToolStripMenuItem });
+            this.HelpToolStripMenuItem.Text = "帮助(&H)";
+            this.CheckUpdateToolStripMenuItem.Text = "检查更新(&U)...";
+            this.CheckUpdateToolStripMenuItem.Click += new EventHandler(this.CheckUpdateToolStripMenuItem_Click);
             // 
             // toolStrip1
             // 

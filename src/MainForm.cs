@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using TypePal.Services;
 using TypePal.Services.TextProcessor;
+using TypePal.UI;
 using TypePal.UI.Widgets;
 using TypePal.Utils;
 using Action = TypePal.Services.Action;
@@ -191,6 +192,14 @@ namespace TypePal {
 
         private void StatisticsToolStripMenuItem_Click(object sender, EventArgs e) {
             MessageBox.Show(TextStatistics.Info(richTextBox.Text.Replace("\r\n", "\n")), "字数统计", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void CheckUpdateToolStripMenuItem_Click(object sender, EventArgs e) {
+            if (VersionChecker.IsCheckFormOpen) {
+                VersionChecker.upgradeForm.Activate();
+                return;
+            }
+            new UpgradeForm().Show(this);
         }
 
         private void FindToolStripMenuItem_Click(object sender, EventArgs e) {

@@ -25,6 +25,11 @@ namespace TypePal.Tests
         internal static MainForm Form => form ?? Start();
 
         /// <summary>
+        /// Where the version check finds no server: tests call no address outside this machine.
+        /// </summary>
+        internal const string NoServer = "http://127.0.0.1:9/typepal/version";
+
+        /// <summary>
         /// The first start of a run begins from the default settings and an empty history. Each
         /// window that closes is followed by a new one on the same thread, as Mono's WinForms
         /// keeps its synchronization context on the first UI thread.
@@ -32,7 +37,7 @@ namespace TypePal.Tests
         private static MainForm Start()
         {
             string folder = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-            System.IO.File.Delete(Path.Combine(folder, "config.db"));
+            System.IO.File.WriteAllText(Path.Combine(folder, "config.db"), "versionApiUrl=" + NoServer + "\n");
             System.IO.File.Delete(Path.Combine(folder, "clipboard.db"));
             var thread = new Thread(() =>
             {

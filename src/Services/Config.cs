@@ -55,6 +55,7 @@ namespace TypePal.Services {
             { "bgc", "-12566464" },
             { "fgc", Color.White.ToArgb().ToString() },
             { "wordWrap", "1" },
+            { "versionApiUrl", "https://api.typepal.example/typepal/version" }, // 面板版本检测接口（国际）
         };
 
         public static Dictionary<string, string> items;

@@ -68,7 +68,7 @@ namespace TypePal.Services.API
 
         public static void Refresh()
         {
-            string url = "https://api.typepal.example/typepal/version"; // 面板版本检测接口（国际）
+            string url = Config.Get("versionApiUrl"); // 面板版本检测接口，见 Config
 
             try
             {
