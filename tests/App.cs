@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using TypePal;
 using TypePal.Services;
+using TypePal.Test;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -62,6 +64,9 @@ namespace TypePal.Tests
         /// </summary>
         internal static MainForm Restart()
         {
+            // The Debug start runs the self-test; a second start while it runs cannot start it again.
+            var selfTest = (BackgroundWorker)typeof(TestMain).GetField("worker", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            WaitFor(() => !Kernel.bgw.IsBusy && !selfTest.IsBusy, "the self-test to end", 30000);
             ready.Reset();
             Ui(() => form.Close());
             Assert.True(ready.Wait(20000), "the window did not open again");

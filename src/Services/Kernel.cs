@@ -29,7 +29,13 @@ namespace TypePal.Services {
 
             // 创建 BackgroundWorker
             bgw = new BackgroundWorker();
-
+#if DEBUG
+            // Debug builds open the self-test window a second after the main window.
+            bgw.WorkerReportsProgress = true;
+            bgw.DoWork += BackgroundWorker_DoWork;
+            bgw.ProgressChanged += BackgroundWorker_ProgressChanged;
+            bgw.RunWorkerAsync();
+#endif
 
             // 异步检查更新
             VersionChecker.CheckUpdateAsync();
