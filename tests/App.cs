@@ -167,6 +167,22 @@ namespace TypePal.Tests
         }
 
         /// <summary>
+        /// A new unmodified document holding the text, with an empty undo history and the caret at
+        /// the start.
+        /// </summary>
+        internal static void SetText(string text)
+        {
+            Ui(() =>
+            {
+                Files.IsModified = false;
+                TypePal.Services.Action.CreateFile();
+                Form.richTextBox.Text = text;
+                Form.richTextBox.ClearUndo();
+                Form.richTextBox.Select(0, 0);
+            });
+        }
+
+        /// <summary>
         /// The editor's text with line breaks as "\n", as a Windows text box gives them.
         /// </summary>
         internal static string Text => Ui(() => Form.richTextBox.Text.Replace("\r\n", "\n"));

@@ -17,11 +17,6 @@ namespace TypePal.Tests
 
         private static MainForm form => App.Form;
 
-        private static void SetText(string text)
-        {
-            App.Ui(() => { Files.IsModified = false; Action.CreateFile(); form.richTextBox.Text = text; form.richTextBox.ClearUndo(); });
-        }
-
         private static void WaitForFormat()
         {
             App.WaitFor(() => !form.richTextBox.ReadOnly && form.statusLabel.Text == "就绪", "the format action");
@@ -36,7 +31,7 @@ namespace TypePal.Tests
         public void FormatButtonLocksTheEditorFormatsAndCanBeUndone()
         {
             // One line: Mono's text box loses characters when it undoes a change across lines.
-            SetText("  第一段,文字...");
+            App.SetText("  第一段,文字...");
             Assert.True(App.Ui(() =>
             {
                 form.toolStripButton3.PerformClick();
@@ -52,7 +47,7 @@ namespace TypePal.Tests
         public void ASettingTurnedOffChangesTheResultAndSurvivesARestart()
         {
             App.Ui(() => Setting(form, "PunctuatorFix").PerformClick());
-            SetText("文字,完");
+            App.SetText("文字,完");
             App.Ui(() => form.FormatToolStripMenuItem.PerformClick());
             WaitForFormat();
             Assert.Equal("　　文字,完", App.Text);
@@ -72,7 +67,7 @@ namespace TypePal.Tests
                 Config.Set("articleSignature_after", "\r\n——完");
                 Setting(form, "articleSignature").PerformClick();
             });
-            SetText("正文");
+            App.SetText("正文");
             for (int i = 0; i < 2; i++)
             {
                 App.Ui(() => form.toolStripButton3.PerformClick());
@@ -91,7 +86,7 @@ namespace TypePal.Tests
                 Setting(form, "copyAllTextAfterAction").PerformClick();
                 Clipboard.SetText(Raw);
             });
-            SetText("旧文字");
+            App.SetText("旧文字");
             App.Ui(() => App.Send(0x0312, 101));
             WaitForFormat();
             App.Ui(() =>

@@ -29,15 +29,10 @@ namespace TypePal.Tests
             App.AnswerFileDialog(path);
         }
 
-        private static void NewText(string text)
-        {
-            App.Ui(() => { Files.IsModified = false; Action.CreateFile(); form.richTextBox.SelectedText = text; });
-        }
-
         [Fact]
         public void StartShowsTheTitleAndTheColoursFromTheSettings()
         {
-            NewText("");
+            App.SetText("");
             Assert.Matches(@"^排版助手 TypePal \d+\.\d+\.\d+ 内测版$", App.Ui(() => form.Text));
             Assert.Equal(Color.FromArgb(int.Parse(Config.Get("bgc"))), form.richTextBox.BackColor);
             Assert.Equal(Color.FromArgb(int.Parse(Config.Get("fgc"))), form.richTextBox.ForeColor);
@@ -46,7 +41,7 @@ namespace TypePal.Tests
         [Fact]
         public void UndoAndRedoRestoreTheTextAndFollowTheBox()
         {
-            NewText("");
+            App.SetText("");
             App.Ui(() => { form.richTextBox.Text = "第一段"; form.richTextBox.ClearUndo(); form.richTextBox.Select(3, 0); form.richTextBox.SelectedText = "，续"; });
             Assert.True(App.Ui(() => form.toolStripButton1.Enabled && form.UndoToolStripMenuItem.Enabled));
             App.Ui(() => form.toolStripButton1.PerformClick());
@@ -59,7 +54,7 @@ namespace TypePal.Tests
         [Fact]
         public void CutCopyAndPasteFollowTheSelectionAndTheClipboard()
         {
-            NewText("甲乙丙");
+            App.SetText("甲乙丙");
             App.Ui(() => { Clipboard.Clear(); Action.CheckClipboard(); });
             App.Select(3, 0);
             Assert.False(App.Ui(() => form.PasteToolStripButton.Enabled || form.CopyTextToolStripButton.Enabled || form.CutToolStripButton.Enabled));
@@ -83,7 +78,7 @@ namespace TypePal.Tests
         public void PastingACopiedFileInsertsItsText()
         {
             string path = TempFile("文件里的文字", Encoding.GetEncoding("GB18030"));
-            NewText("");
+            App.SetText("");
             App.Ui(() => Clipboard.SetFileDropList(new System.Collections.Specialized.StringCollection { path }));
             App.Ui(() => form.PasteToolStripMenuItem.PerformClick());
             Assert.Equal("文件里的文字", App.Text);
@@ -92,7 +87,7 @@ namespace TypePal.Tests
         [Fact]
         public void WholeTextCommandsCopyCutClearAndPaste()
         {
-            NewText("全文");
+            App.SetText("全文");
             App.Ui(() => form.CopyAllToolStripMenuItem.PerformClick());
             Assert.Equal("全文", App.Ui(() => Clipboard.GetText()));
             App.Ui(() => form.ClearToolStripMenuItem.PerformClick());
@@ -107,7 +102,7 @@ namespace TypePal.Tests
         [Fact]
         public void ContextMenuActsOnTheSelection()
         {
-            NewText("甲乙");
+            App.SetText("甲乙");
             ContextMenuStrip menu = form.richTextBox.ContextMenuStrip;
             Assert.Equal(new[] { "剪切(&T)", "复制(&C)", "粘贴(&P)", "删除(&D)" }, App.Ui(() => new[] { menu.Items[0].Text, menu.Items[1].Text, menu.Items[2].Text, menu.Items[3].Text }));
             App.Select(0, 0);
@@ -125,7 +120,7 @@ namespace TypePal.Tests
         [Fact]
         public void OpenShowsGbkAndUtf8TextsWithThePathInTheTitle()
         {
-            NewText("");
+            App.SetText("");
             foreach (Encoding encoding in new[] { Encoding.GetEncoding("GB18030"), new UTF8Encoding(false) })
             {
                 string path = TempFile("中文文本，编码测试。\r\n第二行", encoding);
@@ -140,7 +135,7 @@ namespace TypePal.Tests
         public void AnEditMarksTheTitleAndSaveClearsTheMark()
         {
             string path = TempFile("原文", new UTF8Encoding(false));
-            NewText("");
+            App.SetText("");
             Open(path);
             App.WaitFor(() => form.richTextBox.Text == "原文", "the file's text");
             App.Ui(() => { form.richTextBox.Select(2, 0); form.richTextBox.SelectedText = "改"; });
@@ -154,7 +149,7 @@ namespace TypePal.Tests
         [Fact]
         public void SaveAsProposesTheFirstSentence()
         {
-            NewText("第一句话。第二句话");
+            App.SetText("第一句话。第二句话");
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
             App.Post(() => form.SaveAsToolStripMenuItem.PerformClick());
             Assert.Equal("第一句话.txt", App.AnswerFileDialog(path));
@@ -166,7 +161,7 @@ namespace TypePal.Tests
         public void NewAndOpenOnAModifiedTextAskToSave()
         {
             string path = TempFile("原文", new UTF8Encoding(false));
-            NewText("");
+            App.SetText("");
             Open(path);
             App.WaitFor(() => form.richTextBox.Text == "原文", "the file's text");
             App.Ui(() => form.richTextBox.SelectedText = "改");
@@ -184,7 +179,7 @@ namespace TypePal.Tests
         [Fact]
         public void WordWrapTopmostAndSizeSurviveARestart()
         {
-            NewText("");
+            App.SetText("");
             bool wordWrap = App.Ui(() => form.richTextBox.WordWrap);
             App.Ui(() =>
             {

@@ -17,11 +17,6 @@ namespace TypePal.Tests
     {
         private static MainForm form => App.Form;
 
-        private static void SetText(string text)
-        {
-            App.Ui(() => { Files.IsModified = false; Action.CreateFile(); form.richTextBox.Text = text; form.richTextBox.Select(0, 0); });
-        }
-
         private static string[] History => App.Ui(() => form.CManagerListView.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray());
 
         private static void Copy(string text)
@@ -33,7 +28,7 @@ namespace TypePal.Tests
         [Fact]
         public void FindStepsThroughMatchesWrapsAndSaysWhenNothingIsFound()
         {
-            SetText("文字一文字二");
+            App.SetText("文字一文字二");
             App.Ui(() => { TextFinder.replaceUIEnabled = false; form.FindToolStripMenuItem.PerformClick(); });
             Assert.True(App.Ui(() => !form.splitContainer1.Panel2Collapsed && form.FinderPanel.Visible && !form.CManagerPanel.Visible));
             App.Ui(() => form.finderBox1.Text = "文字");
@@ -52,14 +47,14 @@ namespace TypePal.Tests
         [Fact]
         public void CaseOptionIsKeptAndReplaceAllReplacesEveryMatch()
         {
-            SetText("ABC abc ABC");
+            App.SetText("ABC abc ABC");
             App.Ui(() => { TextFinder.Open(); form.FinderCaseSensitive.Checked = true; form.finderBox1.Text = "ABC"; form.replaceBox1.Text = "甲"; });
             App.Ui(() => form.ReplaceAllButton.PerformClick());
             Assert.Equal("甲 abc 甲", App.Text);
 
             MainForm restarted = App.Restart();
             Assert.True(App.Ui(() => restarted.FinderCaseSensitive.Checked && TextFinder.Options["caseSensitive"].Equals(true)));
-            SetText("ABC");
+            App.SetText("ABC");
             App.Ui(() => { TextFinder.Open(); form.finderBox1.Text = "abc"; });
             App.Post(() => form.FindNextButton.PerformClick());
             Assert.Equal("查找结果", App.Answer(DialogResult.OK));
@@ -71,7 +66,7 @@ namespace TypePal.Tests
         [Fact]
         public void CopiesAreListedSearchedPickedAndKept()
         {
-            SetText("");
+            App.SetText("");
             App.Ui(() => { Config.SetStatus("clipboardMonitor", true); form.ClipboardManagerToolStripMenuItem.PerformClick(); });
             Assert.True(App.Ui(() => form.CManagerPanel.Visible && !form.splitContainer1.Panel2Collapsed && !form.panel7.Visible));
             string longText = new string('长', 150);
@@ -99,7 +94,7 @@ namespace TypePal.Tests
         [Fact]
         public void CopyingFormatsTheTextWhenAutoFormatIsOn()
         {
-            SetText("");
+            App.SetText("");
             App.Ui(() => { Config.SetStatus("AutoFormatOnCopy", true); Clipboard.SetText("  复制的文字,完"); });
             App.WaitFor(() => form.richTextBox.Text == "　　复制的文字，完" && !form.richTextBox.ReadOnly, "the copy formatted in the editor");
             App.Ui(() => Config.SetStatus("AutoFormatOnCopy", false));

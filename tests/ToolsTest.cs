@@ -15,11 +15,6 @@ namespace TypePal.Tests
     {
         private static MainForm form => App.Form;
 
-        private static void SetText(string text)
-        {
-            App.Ui(() => { Files.IsModified = false; Action.CreateFile(); form.richTextBox.Text = text; form.richTextBox.ClearUndo(); });
-        }
-
         private static void Click(string item)
         {
             App.Ui(() => form.ToolsToolStripMenuItem.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == item).PerformClick());
@@ -33,7 +28,7 @@ namespace TypePal.Tests
         [InlineData("去除 UBB 标签", "[b]粗[/b]", "粗")]
         public void ConversionsReplaceTheWholeText(string item, string text, string expected)
         {
-            SetText(text);
+            App.SetText(text);
             Click(item);
             Assert.Equal(expected, App.Text);
         }
@@ -41,7 +36,7 @@ namespace TypePal.Tests
         [Fact]
         public void AConversionIsOneUndoStep()
         {
-            SetText("abc");
+            App.SetText("abc");
             Click("转为全角");
             App.Ui(() => form.UndoToolStripMenuItem.PerformClick());
             Assert.Equal("abc", App.Text);
@@ -50,7 +45,7 @@ namespace TypePal.Tests
         [Fact]
         public void RandomStringsOf16AreInsertedAtTheCaret()
         {
-            SetText("前后");
+            App.SetText("前后");
             App.Ui(() => form.richTextBox.Select(1, 0));
             Click("插入随机字符串");
             Click("插入随机字符串");
@@ -63,7 +58,7 @@ namespace TypePal.Tests
         [Fact]
         public void StatisticsAreShownInAMessageBox()
         {
-            SetText("你好 world 42");
+            App.SetText("你好 world 42");
             App.Post(() => Click("字数统计"));
             Assert.Equal("字数统计", App.Answer(DialogResult.OK));
             string info = TextStatistics.Info("你好 world 42");
