@@ -37,6 +37,7 @@ namespace TypePal.Services {
             bgw.RunWorkerAsync();
 #endif
 
+
             // 异步检查更新
             VersionChecker.CheckUpdateAsync();
         }
