@@ -29,6 +29,18 @@ namespace TypePal.Tests
             App.AnswerFileDialog(path);
         }
 
+        /// <summary>
+        /// Opens a new UTF-8 file holding 原文 through the open dialog.
+        /// </summary>
+        private static string OpenOriginal()
+        {
+            string path = TempFile("原文", new UTF8Encoding(false));
+            App.SetText("");
+            Open(path);
+            App.WaitFor(() => form.richTextBox.Text == "原文", "the file's text");
+            return path;
+        }
+
         [Fact]
         public void StartShowsTheTitleAndTheColoursFromTheSettings()
         {
@@ -134,10 +146,7 @@ namespace TypePal.Tests
         [Fact]
         public void AnEditMarksTheTitleAndSaveClearsTheMark()
         {
-            string path = TempFile("原文", new UTF8Encoding(false));
-            App.SetText("");
-            Open(path);
-            App.WaitFor(() => form.richTextBox.Text == "原文", "the file's text");
+            string path = OpenOriginal();
             App.Ui(() => { form.richTextBox.Select(2, 0); form.richTextBox.SelectedText = "改"; });
             Assert.StartsWith(path + " * - ", App.Ui(() => form.Text));
             App.Ui(() => form.SaveToolStripMenuItem.PerformClick());
@@ -160,10 +169,7 @@ namespace TypePal.Tests
         [Fact]
         public void NewAndOpenOnAModifiedTextAskToSave()
         {
-            string path = TempFile("原文", new UTF8Encoding(false));
-            App.SetText("");
-            Open(path);
-            App.WaitFor(() => form.richTextBox.Text == "原文", "the file's text");
+            string path = OpenOriginal();
             App.Ui(() => form.richTextBox.SelectedText = "改");
 
             App.Post(() => form.OpenToolStripMenuItem.PerformClick());
