@@ -6,7 +6,6 @@ using TypePal.Services;
 using TypePal.Services.TextProcessor;
 using TypePal.Utils;
 using Xunit;
-using Action = TypePal.Services.Action;
 
 namespace TypePal.Tests
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using TypePal.Services;
 using TypePal.Utils;
 using Xunit;
-using Action = TypePal.Services.Action;
 using String = TypePal.Utils.String;
 
 namespace TypePal.Tests
