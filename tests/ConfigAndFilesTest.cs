@@ -25,6 +25,26 @@ namespace TypePal.Tests
             App.Ui(() => Config.Set("articleSignature_after", ""));
         }
 
+        [Fact]
+        public void ALockedSettingsFileGivesTheDefaultsAndResetKeepsThem()
+        {
+            _ = App.Form;
+            string indent = App.Ui(() =>
+            {
+                var settings = Config.items;
+                using (new FileStream(Config.filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                    Config.items = null;
+                    Config.Set("trimParagraphSpacesChars", Config.Get("trimParagraphSpacesChars") + "x");
+                }
+                Config.Reset();
+                string value = Config.Get("trimParagraphSpacesChars");
+                Config.items = settings;
+                return value;
+            });
+            Assert.Equal("　　", indent);
+        }
+
         [Theory]
         [InlineData("GB18030", "你好")]
         [InlineData("GB18030", "排版助手把中文文本整理成段落分明、标点规范的文章，适合在发表之前使用。")]

@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using TypePal.Services;
@@ -41,6 +43,17 @@ namespace TypePal.Tests
             Assert.Equal("　　第一段，文字…", App.Text);
             App.Ui(() => form.UndoToolStripMenuItem.PerformClick());
             Assert.Equal("  第一段,文字...", App.Text);
+
+            // The done notice closes by itself and the window answers while it shows.
+            var watch = Stopwatch.StartNew();
+            long slowest = 0;
+            App.WaitFor(() =>
+            {
+                slowest = Math.Max(slowest, watch.ElapsedMilliseconds);
+                watch.Restart();
+                return !Application.OpenForms.OfType<NotifyPopup>().Any();
+            }, "the done notice to close", 5000);
+            Assert.InRange(slowest, 0, 500);
         }
 
         [Fact]
@@ -114,6 +127,9 @@ namespace TypePal.Tests
             string text = "“甲\n“乙”";
             PunctuatorFixer.QuotesFix(ref text);
             Assert.EndsWith("“乙”", text);
+            text = "“甲\r\n‘乙\n“丙";
+            PunctuatorFixer.QuotesFix(ref text);
+            Assert.Equal("“甲”\r\n‘乙’\n“丙”", text);
 
             text = "甲~~乙～丙";
             PunctuatorFixer.FixTildeToDash(ref text);
@@ -122,6 +138,9 @@ namespace TypePal.Tests
             text = "\n甲\n\n\n乙\n";
             MergeLineBreaks.Action(ref text, 1);
             Assert.Equal("甲\r\n乙", text);
+            text = "甲\n乙\n\n";
+            MergeLineBreaks.Action(ref text, 2);
+            Assert.Equal("甲\r\n\r\n乙", text);
 
             text = " 甲 \n乙";
             TrimParagraphSpaces.Action(ref text, "　　", false);

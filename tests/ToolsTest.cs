@@ -71,6 +71,7 @@ namespace TypePal.Tests
         public void ConversionRulesAndTheirLimits()
         {
             Assert.Equal("a b.\"\"", HalfFullCharTrans.ToHalf(HalfFullCharTrans.ToFull("a b。“”")));
+            Assert.Equal("a\r\nb", RemoveDuplicates.Do("a\r\nb\r\na"));
             Assert.Equal("粗", String.RemoveHtmlTags("<style>b{}</style><b>粗</b>"));
             Assert.Matches("^[0-9]{40}$", String.GenerateRandomString(40, 1));
             Assert.Matches("^[!-/:-@\\[-`{-~]{40}$", String.GenerateRandomString(40, 8));

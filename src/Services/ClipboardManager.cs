@@ -94,6 +94,7 @@ namespace TypePal.Services {
         private static string _lastSearchKey; // 记录上次搜索的字符串
         private static System.Threading.Timer _searchTimer;    // 计时器
         private static BackgroundWorker _searchWorker; // 后台线程
+        private static readonly object _searchLock = new object(); // 计时器回调逐个启动搜索
 
         /// <summary>
         /// Debounce: every call restarts a one-shot 100 ms timer. Only the key from the last call
@@ -113,40 +114,42 @@ namespace TypePal.Services {
         // 执行搜索的方法
         private static void ExecuteSearch(object state) {
             // Runs on a thread-pool timer thread. The worker and its handlers are created once and
-            // reused.
-            if (_searchWorker == null) {
-                _searchWorker = new BackgroundWorker();
-                _searchWorker.WorkerSupportsCancellation = true;
+            // reused. Timer callbacks can overlap, so one at a time checks and starts the worker.
+            lock (_searchLock) {
+                if (_searchWorker == null) {
+                    _searchWorker = new BackgroundWorker();
+                    _searchWorker.WorkerSupportsCancellation = true;
 
-                // 设置后台线程的工作
-                _searchWorker.DoWork += (sender, e) => {
-                    var key = (string)e.Argument;
-                    var items = _storage.SearchRecords(key);
-                    e.Result = items;
-                };
+                    // 设置后台线程的工作
+                    _searchWorker.DoWork += (sender, e) => {
+                        var key = (string)e.Argument;
+                        var items = _storage.SearchRecords(key);
+                        e.Result = items;
+                    };
 
-                // 后台线程完成后，更新 UI
-                _searchWorker.RunWorkerCompleted += (sender, e) => {
-                    // On an error the list keeps its previous contents.
-                    if (!e.Cancelled && e.Error == null) {
-                        var items = (List<KeyValuePair<uint, string>>)e.Result;
-                        RenderListView(items);
-                    }
-                };
-            }
+                    // 后台线程完成后，更新 UI
+                    _searchWorker.RunWorkerCompleted += (sender, e) => {
+                        // On an error the list keeps its previous contents.
+                        if (!e.Cancelled && e.Error == null) {
+                            var items = (List<KeyValuePair<uint, string>>)e.Result;
+                            RenderListView(items);
+                        }
+                    };
+                }
 
-            // 如果后台线程正在工作，取消它
-            if (_searchWorker.IsBusy) {
-                _searchWorker.CancelAsync(); // 取消上一个搜索任务
-                Thread.Sleep(100); // 稍作延迟，以确保之前的搜索任务被取消
-            }
+                // 如果后台线程正在工作，取消它
+                if (_searchWorker.IsBusy) {
+                    _searchWorker.CancelAsync(); // 取消上一个搜索任务
+                    Thread.Sleep(100); // 稍作延迟，以确保之前的搜索任务被取消
+                }
 
-            // 确保线程已被取消后才启动新的任务
-            if (!_searchWorker.IsBusy) {
-                _searchWorker.RunWorkerAsync(_lastSearchKey); // 启动新任务
-            } else {
-                // 如果线程仍在忙碌，延长计时器
-                _searchTimer.Change(400, Timeout.Infinite); // 延长计时器以避免过多的异步请求
+                // 确保线程已被取消后才启动新的任务
+                if (!_searchWorker.IsBusy) {
+                    _searchWorker.RunWorkerAsync(_lastSearchKey); // 启动新任务
+                } else {
+                    // 如果线程仍在忙碌，延长计时器
+                    _searchTimer.Change(400, Timeout.Infinite); // 延长计时器以避免过多的异步请求
+                }
             }
         }
         public static void ListViewResize() {

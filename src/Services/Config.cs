@@ -67,14 +67,14 @@ namespace TypePal.Services {
                 return;
             }
             Console.WriteLine("Load default data");
-            // A false result means the file was missing and has just been created empty, so the
-            // defaults are written into it.
-            if (!Touch()) {
-                items = default_dict;
-                Save();
-                return;
-            }
             try {
+                // A false result means the file was missing and has just been created empty, so the
+                // defaults are written into it.
+                if (!Touch()) {
+                    items = new Dictionary<string, string>(default_dict);
+                    Save();
+                    return;
+                }
                 items = TypePal.Utils.File.LoadDict(filePath);
                 // Values from the file win; only keys missing from it take their default.
                 foreach (KeyValuePair<string, string> item in default_dict) {
@@ -83,9 +83,9 @@ namespace TypePal.Services {
                     }
                 }
             } catch {
-                // An unreadable or unparsable file falls back to the defaults in memory; the file
-                // stays as it is until Save.
-                items = default_dict;
+                // An unreadable or unparsable file falls back to a copy of the defaults in memory;
+                // the file stays as it is until Save.
+                items = new Dictionary<string, string>(default_dict);
             }
 
         }
@@ -190,7 +190,7 @@ namespace TypePal.Services {
         }
 
         public static void Reset() {
-            items = default_dict;
+            items = new Dictionary<string, string>(default_dict);
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace TypePal.Services
             // the Save As dialog.
             if (File.Exists(Path))
             {
-                File.Delete(Path);
+                // Overwritten in place: a write that cannot open the file leaves it as it was.
                 WriteTextToFile(Path, content);
                 return;
             }

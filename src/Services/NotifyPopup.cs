@@ -63,13 +63,14 @@ namespace TypePal.Services {
             };
             fadeInTimer.Tick += (sender, e) => {
                 // Steps of 0.05 every 10 ms give about 20 ticks, moving the popup down about 20
-                // px. It then waits 1.2 s on the UI thread before closing.
+                // px. One more tick, 1.2 s later, closes it without blocking the UI thread.
                 if (form.Opacity < 1.0) {
                     form.Opacity += 0.05;
                     form.Top += 1;
+                } else if (fadeInTimer.Interval != 1200) {
+                    fadeInTimer.Interval = 1200;
                 } else {
                     fadeInTimer.Stop();
-                    System.Threading.Thread.Sleep(1200);
                     form.Close();
                 }
             };

@@ -142,7 +142,7 @@ namespace TypePal.Test
 
 		/// <summary>
 		/// Rows are keyed by project name; only non-null fields overwrite, so a later update keeps
-		/// the start time. Remind is never shown.
+		/// the start time. Remind is shown as the row's tooltip.
 		/// </summary>
 		internal static void UpdateListViewItem(TestItem data) {
 			ListViewItem lvi = FindListViewItemById(data.Project);
@@ -158,6 +158,10 @@ namespace TypePal.Test
 				if (data.Duration != null) {
 					//更新耗时
 					lvi.SubItems[3].Text = data.Duration;
+				}
+				if (data.Remind != null) {
+					//更新提示
+					lvi.ToolTipText = data.Remind;
 				}
 			} else {
 				//将测试结果项添加到listView中

@@ -24,10 +24,9 @@ namespace TypePal.Utils
         internal static string Do(string text)
         {
             var uniqueData = new HashSet<string>();
-            // Splits on \n only, so with CRLF input each line keeps its trailing \r, and that \r
-            // takes part in the comparison. Empty lines are dropped; whitespace-only lines are
-            // kept.
-            var dataLines = text.Split(new string[] { "\n" }, StringSplitOptions.None);
+            // Splits on CRLF or \n, so lines compare without their line breaks. Empty lines are
+            // dropped; whitespace-only lines are kept.
+            var dataLines = text.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
             foreach (var item in dataLines)
             {
@@ -60,8 +59,10 @@ namespace TypePal.Utils
             }
             catch (Exception ex)
             {
-                // On failure the lines read so far are still returned, possibly none.
+                // On failure the error is passed on, so file() writes nothing and reports no
+                // success.
                 Console.WriteLine("Error reading file: " + ex.Message);
+                throw;
             }
 
             return uniqueData;
@@ -82,6 +83,7 @@ namespace TypePal.Utils
             catch (Exception ex)
             {
                 Console.WriteLine("Error writing to file: " + ex.Message);
+                throw;
             }
         }
     }

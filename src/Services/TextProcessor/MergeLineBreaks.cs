@@ -25,8 +25,8 @@ namespace TypePal.Services.TextProcessor
             // A style of 0 or less leaves the text unchanged.
             if (String.IsNullOrEmpty(text) || lineBreakStyle < 1) return;
             System.Text.StringBuilder result = new System.Text.StringBuilder();
-            // Builds one "\r" followed by lineBreakStyle "\n", e.g. style 2 gives "\r\n\n".
-            string desiredLineBreak = new string(Enumerable.Repeat('\r', 1).ToArray()) + new string(Enumerable.Repeat('\n', lineBreakStyle).ToArray()); // 格式化理想的换行符
+            // Builds lineBreakStyle CRLF pairs, e.g. style 2 gives "\r\n\r\n".
+            string desiredLineBreak = string.Concat(Enumerable.Repeat("\r\n", lineBreakStyle)); // 格式化理想的换行符
 
             bool justWroteDesired = false; // 记录是否刚刚写入了理想的换行符
             int i = 0;
@@ -62,11 +62,9 @@ namespace TypePal.Services.TextProcessor
             }
 
             // 移除文本末尾可能因处理而额外添加的换行符
-            if (result.Length >= 2 &&
-                result[result.Length - 2] == '\r' &&
-                result[result.Length - 1] == '\n')
+            if (justWroteDesired)
             {
-                result.Length -= 2;
+                result.Length -= desiredLineBreak.Length;
             }
             text = result.ToString();
         }

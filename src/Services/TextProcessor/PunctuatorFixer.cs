@@ -48,14 +48,14 @@ namespace TypePal.Services.TextProcessor
             text = ConvertPunctuation(text, ":", "：");
             text = ConvertPunctuation(text, ";", "；");
 
-            // Starting at 0 with index + 1 skips position 0, so Substring(index - 1) never reads
-            // before the start.
-            int index = 0;
+            // Starting at -1 with index + 1 searches from position 0; a pair there has nothing
+            // before it.
+            int index = -1;
             while ((index = text.IndexOf("<<", index + 1)) != -1)
             {
                 // Only an exact pair is converted; runs of three or more angle brackets are left
                 // alone.
-                if ((index + 2 >= text.Length || text.Substring(index + 2, 1) != "<") && text.Substring(index - 1, 1) != "<")
+                if ((index + 2 >= text.Length || text.Substring(index + 2, 1) != "<") && (index == 0 || text.Substring(index - 1, 1) != "<"))
                 {
                     text = text.Remove(index, 2).Insert(index, "《");
                     // Stepping back one keeps the next search from skipping over text now shifted
@@ -63,10 +63,10 @@ namespace TypePal.Services.TextProcessor
                     index--;
                 }
             }
-            index = 0;
+            index = -1;
             while ((index = text.IndexOf(">>", index + 1)) != -1)
             {
-                if ((index + 2 >= text.Length || text.Substring(index + 2, 1) != ">") && text.Substring(index - 1, 1) != ">")
+                if ((index + 2 >= text.Length || text.Substring(index + 2, 1) != ">") && (index == 0 || text.Substring(index - 1, 1) != ">"))
                 {
                     text = text.Remove(index, 2).Insert(index, "》");
                     index--;
@@ -108,24 +108,26 @@ namespace TypePal.Services.TextProcessor
                         break;
                 }
 
-                // At each line end an unclosed quote is closed and the state resets, so one stray
-                // quote cannot flip every later paragraph.
+                // At each line end an unclosed quote is closed before the line break and the state
+                // resets, so one stray quote cannot flip every later paragraph.
                 if (ch == '\n' || (ch == '\r' && i + 1 < len && text[i + 1] != '\n'))
                 {
+                    int lineEnd = sb.Length - (ch == '\n' && i > 0 && text[i - 1] == '\r' ? 2 : 1);
                     if (!useStartDouble)
                     {
-                        sb.Append('”');
+                        sb.Insert(lineEnd++, '”');
                         useStartDouble = true;
                     }
                     if (!useStartSingle)
                     {
-                        sb.Append('’');
+                        sb.Insert(lineEnd, '’');
                         useStartSingle = true;
                     }
                 }
             }
-            // The closing quote is added after a final newline, matching the per-line rule above.
-            if (sb.Length > 0 && sb[sb.Length - 1] == '\n')
+            // A last line without a final newline is closed at the end, matching the per-line rule
+            // above.
+            if (sb.Length > 0 && sb[sb.Length - 1] != '\n')
             {
                 if (!useStartDouble)
                 {

@@ -19,6 +19,7 @@ namespace TypePal.Test.UI {
             // 
             this.listView1.Dock = DockStyle.Fill;
             this.listView1.FullRowSelect = true;
+            this.listView1.ShowItemToolTips = true;
             this.listView1.View = View.Details;
             this.listView1.Columns.Add("状态", 100);
             this.listView1.Columns.Add("项目", 160);
