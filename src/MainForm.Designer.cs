@@ -40,30 +40,30 @@ namespace TypePal {
         internal ToolStripMenuItem ClipboardManagerToolStripMenuItem;
         internal ToolStripMenuItem HelpToolStripMenuItem;
         internal ToolStripMenuItem CheckUpdateToolStripMenuItem;
-        internal ToolStrip toolStrip1;
-        internal ToolStripButton toolStripButton3;
-        internal ToolStripButton toolStripButton1;
-        internal ToolStripButton toolStripButton12;
+        internal ToolStrip toolStrip;
+        internal ToolStripButton FormatToolStripButton;
+        internal ToolStripButton UndoToolStripButton;
+        internal ToolStripButton RedoToolStripButton;
         internal ToolStripButton CutToolStripButton;
         internal ToolStripButton CopyTextToolStripButton;
         internal ToolStripButton PasteToolStripButton;
-        internal ToolStripButton toolStripButton10;
-        internal SplitContainer splitContainer1;
+        internal ToolStripButton WindowTopMostToolStripButton;
+        internal SplitContainer splitContainer;
         internal RichTextBox richTextBox;
         internal System.Windows.Forms.Panel FinderPanel;
         internal Label FinderLabel;
-        internal TextBox finderBox1;
+        internal TextBox finderBox;
         internal Label ReplaceLabel;
-        internal TextBox replaceBox1;
+        internal TextBox replaceBox;
         internal Button FindNextButton;
         internal Button ReplaceAllButton;
         internal CheckBox FinderCaseSensitive;
         internal System.Windows.Forms.Panel CManagerPanel;
         internal TextBox CManagerTextBox;
         internal ListView CManagerListView;
-        internal System.Windows.Forms.Panel panel7;
+        internal System.Windows.Forms.Panel CManagerPanelPreview;
         internal TextBox CManagerTextBoxPreview;
-        internal StatusStrip statusStrip1;
+        internal StatusStrip statusStrip;
         internal ToolStripStatusLabel statusLabel;
         internal Timer clipboardTimer;
 
@@ -111,38 +111,38 @@ namespace TypePal {
             this.ClipboardManagerToolStripMenuItem = new ToolStripMenuItem();
             this.HelpToolStripMenuItem = new ToolStripMenuItem();
             this.CheckUpdateToolStripMenuItem = new ToolStripMenuItem();
-            this.toolStrip1 = new ToolStrip();
-            this.toolStripButton3 = new ToolStripButton();
-            this.toolStripButton1 = new ToolStripButton();
-            this.toolStripButton12 = new ToolStripButton();
+            this.toolStrip = new ToolStrip();
+            this.FormatToolStripButton = new ToolStripButton();
+            this.UndoToolStripButton = new ToolStripButton();
+            this.RedoToolStripButton = new ToolStripButton();
             this.CutToolStripButton = new ToolStripButton();
             this.CopyTextToolStripButton = new ToolStripButton();
             this.PasteToolStripButton = new ToolStripButton();
-            this.toolStripButton10 = new ToolStripButton();
-            this.splitContainer1 = new SplitContainer();
+            this.WindowTopMostToolStripButton = new ToolStripButton();
+            this.splitContainer = new SplitContainer();
             this.richTextBox = new RichTextBox();
             this.FinderPanel = new System.Windows.Forms.Panel();
             this.FinderLabel = new Label();
-            this.finderBox1 = new TextBox();
+            this.finderBox = new TextBox();
             this.ReplaceLabel = new Label();
-            this.replaceBox1 = new TextBox();
+            this.replaceBox = new TextBox();
             this.FindNextButton = new Button();
             this.ReplaceAllButton = new Button();
             this.FinderCaseSensitive = new CheckBox();
             this.CManagerPanel = new System.Windows.Forms.Panel();
             this.CManagerTextBox = new TextBox();
             this.CManagerListView = new ListView();
-            this.panel7 = new System.Windows.Forms.Panel();
+            this.CManagerPanelPreview = new System.Windows.Forms.Panel();
             this.CManagerTextBoxPreview = new TextBox();
-            this.statusStrip1 = new StatusStrip();
+            this.statusStrip = new StatusStrip();
             this.statusLabel = new ToolStripStatusLabel();
             this.clipboardTimer = new Timer(this.components);
             this.menuStrip.SuspendLayout();
-            this.toolStrip1.SuspendLayout();
-            this.splitContainer1.Panel1.SuspendLayout();
-            this.splitContainer1.Panel2.SuspendLayout();
-            this.splitContainer1.SuspendLayout();
-            this.statusStrip1.SuspendLayout();
+            this.toolStrip.SuspendLayout();
+            this.splitContainer.Panel1.SuspendLayout();
+            this.splitContainer.Panel2.SuspendLayout();
+            this.splitContainer.SuspendLayout();
+            this.statusStrip.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip
@@ -311,47 +311,47 @@ namespace TypePal {
             this.CheckUpdateToolStripMenuItem.Text = "检查更新(&U)...";
             this.CheckUpdateToolStripMenuItem.Click += new EventHandler(this.CheckUpdateToolStripMenuItem_Click);
             // 
-            // toolStrip1
+            // toolStrip
             // 
-            this.toolStrip1.GripStyle = ToolStripGripStyle.Hidden;
-            this.toolStrip1.Items.AddRange(new ToolStripItem[] {
-                this.toolStripButton3,
+            this.toolStrip.GripStyle = ToolStripGripStyle.Hidden;
+            this.toolStrip.Items.AddRange(new ToolStripItem[] {
+                this.FormatToolStripButton,
                 new ToolStripSeparator(),
-                this.toolStripButton1,
-                this.toolStripButton12,
+                this.UndoToolStripButton,
+                this.RedoToolStripButton,
                 new ToolStripSeparator(),
                 this.CutToolStripButton,
                 this.CopyTextToolStripButton,
                 this.PasteToolStripButton,
                 new ToolStripSeparator(),
-                this.toolStripButton10});
-            this.toolStrip1.Name = "toolStrip1";
-            this.toolStripButton3.Text = "一键排版";
-            this.toolStripButton3.Click += new EventHandler(this.FormatToolStripMenuItem_Click);
-            this.toolStripButton1.Enabled = false;
-            this.toolStripButton1.Text = "撤销";
-            this.toolStripButton1.Click += new EventHandler(this.UndoToolStripMenuItem_Click);
-            this.toolStripButton12.Enabled = false;
-            this.toolStripButton12.Text = "重做";
-            this.toolStripButton12.Click += new EventHandler(this.RedoToolStripMenuItem_Click);
+                this.WindowTopMostToolStripButton});
+            this.toolStrip.Name = "toolStrip";
+            this.FormatToolStripButton.Text = "一键排版";
+            this.FormatToolStripButton.Click += new EventHandler(this.FormatToolStripMenuItem_Click);
+            this.UndoToolStripButton.Enabled = false;
+            this.UndoToolStripButton.Text = "撤销";
+            this.UndoToolStripButton.Click += new EventHandler(this.UndoToolStripMenuItem_Click);
+            this.RedoToolStripButton.Enabled = false;
+            this.RedoToolStripButton.Text = "重做";
+            this.RedoToolStripButton.Click += new EventHandler(this.RedoToolStripMenuItem_Click);
             this.CutToolStripButton.Text = "剪切";
             this.CutToolStripButton.Click += new EventHandler(this.CutToolStripMenuItem_Click);
             this.CopyTextToolStripButton.Text = "复制";
             this.CopyTextToolStripButton.Click += new EventHandler(this.CopyToolStripMenuItem_Click);
             this.PasteToolStripButton.Text = "粘贴";
             this.PasteToolStripButton.Click += new EventHandler(this.PasteToolStripMenuItem_Click);
-            this.toolStripButton10.Text = "置顶";
-            this.toolStripButton10.Click += new EventHandler(this.WindowTopMost_Click);
+            this.WindowTopMostToolStripButton.Text = "置顶";
+            this.WindowTopMostToolStripButton.Click += new EventHandler(this.WindowTopMost_Click);
             // 
-            // splitContainer1
+            // splitContainer
             // 
-            this.splitContainer1.Dock = DockStyle.Fill;
-            this.splitContainer1.Panel1.Controls.Add(this.richTextBox);
-            this.splitContainer1.Panel2.Controls.Add(this.CManagerPanel);
-            this.splitContainer1.Panel2.Controls.Add(this.FinderPanel);
-            this.splitContainer1.Size = new Size(984, 510);
-            this.splitContainer1.SplitterDistance = 680;
-            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer.Dock = DockStyle.Fill;
+            this.splitContainer.Panel1.Controls.Add(this.richTextBox);
+            this.splitContainer.Panel2.Controls.Add(this.CManagerPanel);
+            this.splitContainer.Panel2.Controls.Add(this.FinderPanel);
+            this.splitContainer.Size = new Size(984, 510);
+            this.splitContainer.SplitterDistance = 680;
+            this.splitContainer.Name = "splitContainer";
             // 
             // richTextBox
             // 
@@ -365,9 +365,9 @@ namespace TypePal {
             // FinderPanel
             // 
             this.FinderPanel.Controls.Add(this.FinderLabel);
-            this.FinderPanel.Controls.Add(this.finderBox1);
+            this.FinderPanel.Controls.Add(this.finderBox);
             this.FinderPanel.Controls.Add(this.ReplaceLabel);
-            this.FinderPanel.Controls.Add(this.replaceBox1);
+            this.FinderPanel.Controls.Add(this.replaceBox);
             this.FinderPanel.Controls.Add(this.FinderCaseSensitive);
             this.FinderPanel.Controls.Add(this.FindNextButton);
             this.FinderPanel.Controls.Add(this.ReplaceAllButton);
@@ -375,17 +375,17 @@ namespace TypePal {
             this.FinderLabel.AutoSize = true;
             this.FinderLabel.Location = new Point(8, 10);
             this.FinderLabel.Text = "查找内容：";
-            this.finderBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.finderBox1.Location = new Point(8, 30);
-            this.finderBox1.Name = "finderBox1";
-            this.finderBox1.Size = new Size(280, 23);
+            this.finderBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.finderBox.Location = new Point(8, 30);
+            this.finderBox.Name = "finderBox";
+            this.finderBox.Size = new Size(280, 23);
             this.ReplaceLabel.AutoSize = true;
             this.ReplaceLabel.Location = new Point(8, 62);
             this.ReplaceLabel.Text = "替换为：";
-            this.replaceBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.replaceBox1.Location = new Point(8, 82);
-            this.replaceBox1.Name = "replaceBox1";
-            this.replaceBox1.Size = new Size(280, 23);
+            this.replaceBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.replaceBox.Location = new Point(8, 82);
+            this.replaceBox.Name = "replaceBox";
+            this.replaceBox.Size = new Size(280, 23);
             this.FinderCaseSensitive.AutoSize = true;
             this.FinderCaseSensitive.Location = new Point(8, 114);
             this.FinderCaseSensitive.Text = "区分大小写";
@@ -402,7 +402,7 @@ namespace TypePal {
             // CManagerPanel
             // 
             this.CManagerPanel.Controls.Add(this.CManagerListView);
-            this.CManagerPanel.Controls.Add(this.panel7);
+            this.CManagerPanel.Controls.Add(this.CManagerPanelPreview);
             this.CManagerPanel.Controls.Add(this.CManagerTextBox);
             this.CManagerPanel.Dock = DockStyle.Fill;
             this.CManagerPanel.Visible = false;
@@ -420,20 +420,20 @@ namespace TypePal {
             this.CManagerListView.DoubleClick += new EventHandler(this.CManagerListView_DoubleClick);
             this.CManagerListView.KeyDown += new KeyEventHandler(this.CManagerListView_KeyDown);
             this.CManagerListView.Resize += new EventHandler(this.CManagerListView_Resize);
-            this.panel7.Controls.Add(this.CManagerTextBoxPreview);
-            this.panel7.Dock = DockStyle.Bottom;
-            this.panel7.Height = 150;
-            this.panel7.Visible = false;
+            this.CManagerPanelPreview.Controls.Add(this.CManagerTextBoxPreview);
+            this.CManagerPanelPreview.Dock = DockStyle.Bottom;
+            this.CManagerPanelPreview.Height = 150;
+            this.CManagerPanelPreview.Visible = false;
             this.CManagerTextBoxPreview.Dock = DockStyle.Fill;
             this.CManagerTextBoxPreview.Multiline = true;
             this.CManagerTextBoxPreview.ReadOnly = true;
             this.CManagerTextBoxPreview.ScrollBars = ScrollBars.Vertical;
             this.CManagerTextBoxPreview.Visible = false;
             // 
-            // statusStrip1
+            // statusStrip
             // 
-            this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.statusLabel });
-            this.statusStrip1.Name = "statusStrip1";
+            this.statusStrip.Items.AddRange(new ToolStripItem[] { this.statusLabel });
+            this.statusStrip.Name = "statusStrip";
             this.statusLabel.Name = "statusLabel";
             this.statusLabel.Text = "就绪";
             // 
@@ -445,22 +445,22 @@ namespace TypePal {
             // MainForm
             // 
             this.ClientSize = new Size(984, 581);
-            this.Controls.Add(this.splitContainer1);
-            this.Controls.Add(this.statusStrip1);
-            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.splitContainer);
+            this.Controls.Add(this.statusStrip);
+            this.Controls.Add(this.toolStrip);
             this.Controls.Add(this.menuStrip);
             this.MainMenuStrip = this.menuStrip;
             this.Name = "MainForm";
             this.FormClosing += new FormClosingEventHandler(this.MainForm_FormClosing);
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
-            this.toolStrip1.ResumeLayout(false);
-            this.toolStrip1.PerformLayout();
-            this.splitContainer1.Panel1.ResumeLayout(false);
-            this.splitContainer1.Panel2.ResumeLayout(false);
-            this.splitContainer1.ResumeLayout(false);
-            this.statusStrip1.ResumeLayout(false);
-            this.statusStrip1.PerformLayout();
+            this.toolStrip.ResumeLayout(false);
+            this.toolStrip.PerformLayout();
+            this.splitContainer.Panel1.ResumeLayout(false);
+            this.splitContainer.Panel2.ResumeLayout(false);
+            this.splitContainer.ResumeLayout(false);
+            this.statusStrip.ResumeLayout(false);
+            this.statusStrip.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -207,11 +207,11 @@ namespace TypePal {
         }
 
         private void FindNextButton_Click(object sender, EventArgs e) {
-            TextFinder.Find(finderBox1.Text);
+            TextFinder.Find(finderBox.Text);
         }
 
         private void ReplaceAllButton_Click(object sender, EventArgs e) {
-            TextFinder.ReplaceAll(finderBox1.Text, replaceBox1.Text);
+            TextFinder.ReplaceAll(finderBox.Text, replaceBox.Text);
         }
 
         private void FinderCaseSensitive_CheckedChanged(object sender, EventArgs e) {

@@ -36,8 +36,8 @@ namespace TypePal.Tests
             App.SetText("  第一段,文字...");
             Assert.True(App.Ui(() =>
             {
-                form.toolStripButton3.PerformClick();
-                return form.richTextBox.ReadOnly && !form.menuStrip.Enabled && !form.toolStrip1.Enabled && form.statusLabel.Text == "排版中...";
+                form.FormatToolStripButton.PerformClick();
+                return form.richTextBox.ReadOnly && !form.menuStrip.Enabled && !form.toolStrip.Enabled && form.statusLabel.Text == "排版中...";
             }));
             WaitForFormat();
             Assert.Equal("　　第一段，文字…", App.Text);
@@ -83,7 +83,7 @@ namespace TypePal.Tests
             App.SetText("正文");
             for (int i = 0; i < 2; i++)
             {
-                App.Ui(() => form.toolStripButton3.PerformClick());
+                App.Ui(() => form.FormatToolStripButton.PerformClick());
                 WaitForFormat();
             }
             App.Ui(() => Setting(form, "articleSignature").PerformClick());

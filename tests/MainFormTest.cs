@@ -55,10 +55,10 @@ namespace TypePal.Tests
         {
             App.SetText("");
             App.Ui(() => { form.richTextBox.Text = "第一段"; form.richTextBox.ClearUndo(); form.richTextBox.Select(3, 0); form.richTextBox.SelectedText = "，续"; });
-            Assert.True(App.Ui(() => form.toolStripButton1.Enabled && form.UndoToolStripMenuItem.Enabled));
-            App.Ui(() => form.toolStripButton1.PerformClick());
+            Assert.True(App.Ui(() => form.UndoToolStripButton.Enabled && form.UndoToolStripMenuItem.Enabled));
+            App.Ui(() => form.UndoToolStripButton.PerformClick());
             Assert.Equal("第一段", App.Text);
-            Assert.True(App.Ui(() => form.toolStripButton12.Enabled && form.RedoToolStripMenuItem.Enabled));
+            Assert.True(App.Ui(() => form.RedoToolStripButton.Enabled && form.RedoToolStripMenuItem.Enabled));
             App.Ui(() => form.RedoToolStripMenuItem.PerformClick());
             Assert.Equal("第一段，续", App.Text);
         }
@@ -193,15 +193,15 @@ namespace TypePal.Tests
                 form.WindowTopMost.PerformClick();
                 form.Size = new Size(1010, 640);
             });
-            Assert.True(App.Ui(() => form.TopMost && form.toolStripButton10.Checked));
+            Assert.True(App.Ui(() => form.TopMost && form.WindowTopMostToolStripButton.Checked));
 
             MainForm restarted = App.Restart();
             Assert.Equal(!wordWrap, App.Ui(() => restarted.richTextBox.WordWrap && restarted.WordWrapToolStripMenuItem.Checked));
             Assert.Equal(wordWrap ? RichTextBoxScrollBars.Both : RichTextBoxScrollBars.Vertical, restarted.richTextBox.ScrollBars);
-            Assert.True(App.Ui(() => restarted.TopMost && restarted.WindowTopMost.Checked && restarted.toolStripButton10.Checked));
+            Assert.True(App.Ui(() => restarted.TopMost && restarted.WindowTopMost.Checked && restarted.WindowTopMostToolStripButton.Checked));
             Assert.Equal(new Size(1010, 640), App.Ui(() => restarted.Size));
 
-            App.Ui(() => { restarted.WordWrapToolStripMenuItem.PerformClick(); restarted.toolStripButton10.PerformClick(); });
+            App.Ui(() => { restarted.WordWrapToolStripMenuItem.PerformClick(); restarted.WindowTopMostToolStripButton.PerformClick(); });
             Assert.False(App.Ui(() => restarted.TopMost || restarted.WindowTopMost.Checked));
         }
 

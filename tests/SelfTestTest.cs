@@ -12,7 +12,7 @@ namespace TypePal.Tests
         {
             _ = App.Form;
             App.WaitFor(() => Application.OpenForms.OfType<TestForm>().Any(), "the self-test window");
-            ListView list = App.Ui(() => Application.OpenForms.OfType<TestForm>().Last().listView1);
+            ListView list = App.Ui(() => Application.OpenForms.OfType<TestForm>().Last().listView);
             App.WaitFor(() => list.Items.Count == 3 && list.Items.Cast<ListViewItem>().All(i => i.Text == "PASS" || i.Text == "ERROR"), "the self-test results", 30000);
             var rows = App.Ui(() => list.Items.Cast<ListViewItem>().ToDictionary(i => i.SubItems[1].Text));
             Assert.Equal(new[] { "ERROR", "PASS", "PASS" }, new[] { "基本功能", "基本界面交互", "菜单" }.Select(name => rows[name].Text));

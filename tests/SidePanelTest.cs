@@ -29,32 +29,32 @@ namespace TypePal.Tests
         {
             App.SetText("文字一文字二");
             App.Ui(() => { TextFinder.replaceUIEnabled = false; form.FindToolStripMenuItem.PerformClick(); });
-            Assert.True(App.Ui(() => !form.splitContainer1.Panel2Collapsed && form.FinderPanel.Visible && !form.CManagerPanel.Visible));
-            App.Ui(() => form.finderBox1.Text = "文字");
+            Assert.True(App.Ui(() => !form.splitContainer.Panel2Collapsed && form.FinderPanel.Visible && !form.CManagerPanel.Visible));
+            App.Ui(() => form.finderBox.Text = "文字");
             foreach (int start in new[] { 0, 3, 0 })
             {
                 App.Ui(() => form.FindNextButton.PerformClick());
                 Assert.Equal(new[] { start, 2 }, App.Ui(() => new[] { form.richTextBox.SelectionStart, form.richTextBox.SelectionLength }));
             }
-            App.Ui(() => form.finderBox1.Text = "没有");
+            App.Ui(() => form.finderBox.Text = "没有");
             App.Post(() => form.FindNextButton.PerformClick());
             Assert.Equal("查找结果", App.Answer(DialogResult.OK));
             App.Ui(() => form.FindToolStripMenuItem.PerformClick());
-            Assert.True(App.Ui(() => form.splitContainer1.Panel2Collapsed));
+            Assert.True(App.Ui(() => form.splitContainer.Panel2Collapsed));
         }
 
         [Fact]
         public void CaseOptionIsKeptAndReplaceAllReplacesEveryMatch()
         {
             App.SetText("ABC abc ABC");
-            App.Ui(() => { TextFinder.Open(); form.FinderCaseSensitive.Checked = true; form.finderBox1.Text = "ABC"; form.replaceBox1.Text = "甲"; });
+            App.Ui(() => { TextFinder.Open(); form.FinderCaseSensitive.Checked = true; form.finderBox.Text = "ABC"; form.replaceBox.Text = "甲"; });
             App.Ui(() => form.ReplaceAllButton.PerformClick());
             Assert.Equal("甲 abc 甲", App.Text);
 
             MainForm restarted = App.Restart();
             Assert.True(App.Ui(() => restarted.FinderCaseSensitive.Checked && TextFinder.Options["caseSensitive"].Equals(true)));
             App.SetText("ABC");
-            App.Ui(() => { TextFinder.Open(); form.finderBox1.Text = "abc"; });
+            App.Ui(() => { TextFinder.Open(); form.finderBox.Text = "abc"; });
             App.Post(() => form.FindNextButton.PerformClick());
             Assert.Equal("查找结果", App.Answer(DialogResult.OK));
             App.Ui(() => form.FinderCaseSensitive.Checked = false);
@@ -67,7 +67,7 @@ namespace TypePal.Tests
         {
             App.SetText("");
             App.Ui(() => { Config.SetStatus("clipboardMonitor", true); form.ClipboardManagerToolStripMenuItem.PerformClick(); });
-            Assert.True(App.Ui(() => form.CManagerPanel.Visible && !form.splitContainer1.Panel2Collapsed && !form.panel7.Visible));
+            Assert.True(App.Ui(() => form.CManagerPanel.Visible && !form.splitContainer.Panel2Collapsed && !form.CManagerPanelPreview.Visible));
             string longText = new string('长', 150);
             foreach (string text in new[] { "第一条", "第二条", longText })
             {
@@ -80,7 +80,7 @@ namespace TypePal.Tests
             App.WaitFor(() => History.SequenceEqual(new[] { "第一条" }), "the search");
             App.Ui(() => form.CManagerListView.Items[0].Selected = true);
             App.Raise(form.CManagerListView, "OnClick", EventArgs.Empty);
-            Assert.Equal("第一条", App.Ui(() => form.panel7.Visible && form.CManagerTextBoxPreview.Visible ? form.CManagerTextBoxPreview.Text : null));
+            Assert.Equal("第一条", App.Ui(() => form.CManagerPanelPreview.Visible && form.CManagerTextBoxPreview.Visible ? form.CManagerTextBoxPreview.Text : null));
             App.Raise(form.CManagerListView, "OnDoubleClick", EventArgs.Empty);
             Assert.Equal("第一条", App.Text);
             App.WaitFor(() => History.Take(2).SequenceEqual(new[] { "第一条", longText }), "the picked copy on top");

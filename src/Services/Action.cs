@@ -99,12 +99,12 @@ namespace TypePal.Services {
         internal static void ToggleWindowTopmost() {
             // The toolbar button's check state decides the direction; TopMost and the menu item
             // are set to match it.
-            if (Kernel.mainForm.toolStripButton10.CheckState == CheckState.Checked) {
-                Kernel.mainForm.toolStripButton10.CheckState = CheckState.Unchecked;
+            if (Kernel.mainForm.WindowTopMostToolStripButton.CheckState == CheckState.Checked) {
+                Kernel.mainForm.WindowTopMostToolStripButton.CheckState = CheckState.Unchecked;
                 Kernel.mainForm.TopMost = false;
                 Kernel.mainForm.WindowTopMost.Checked = false;
             } else {
-                Kernel.mainForm.toolStripButton10.CheckState = CheckState.Checked;
+                Kernel.mainForm.WindowTopMostToolStripButton.CheckState = CheckState.Checked;
                 Kernel.mainForm.TopMost = true;
                 Kernel.mainForm.WindowTopMost.Checked = true;
             }

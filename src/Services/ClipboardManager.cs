@@ -175,7 +175,7 @@ namespace TypePal.Services {
                 int limitChars = fullText.Length > 500 ? 500 : fullText.Length;
                 Kernel.mainForm.CManagerTextBoxPreview.Text = fullText.Substring(0, limitChars);
                 Kernel.mainForm.CManagerTextBoxPreview.Visible = true;
-                Kernel.mainForm.panel7.Visible = true;
+                Kernel.mainForm.CManagerPanelPreview.Visible = true;
             }
             return;
         }

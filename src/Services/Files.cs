@@ -56,12 +56,12 @@ namespace TypePal.Services
             string FileName = String.GetFirstSentence(content);
             FileName = String.SanitizeFileName(FileName + ".txt");
 
-            SaveFileDialog saveFileDialog1 = new();
-            saveFileDialog1.Filter = "文本文件|*.txt|所有文件|*.*";
-            saveFileDialog1.FileName = FileName;
-            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            SaveFileDialog saveFileDialog = new();
+            saveFileDialog.Filter = "文本文件|*.txt|所有文件|*.*";
+            saveFileDialog.FileName = FileName;
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                Path = saveFileDialog1.FileName;
+                Path = saveFileDialog.FileName;
                 WriteTextToFile(Path, content);
                 return;
             }
@@ -100,14 +100,14 @@ namespace TypePal.Services
         }
         public static string Load()
         {
-            OpenFileDialog openFileDialog1 = new()
+            OpenFileDialog openFileDialog = new()
             {
                 Filter = "文本文件|*.txt|所有文件|*.*"
             };
-            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 StatusStrip.Show("加载中...", "", true);
-                OriginalContent = GetText(openFileDialog1.FileName);
+                OriginalContent = GetText(openFileDialog.FileName);
                 return OriginalContent;
             }
             else

@@ -75,10 +75,10 @@ namespace TypePal.Services {
 
         internal static void InitUI() {
             mainForm.menuStrip.Renderer = new MenuRenderer();
-            mainForm.toolStrip1.Renderer = new ToolBarRenderer();
+            mainForm.toolStrip.Renderer = new ToolBarRenderer();
             mainForm.Size = new Size(Config.GetInt("WindowWidth"), Config.GetInt("WindowHeight"));
             mainForm.TopMost = Config.GetStatus("WindowTopmost");
-            mainForm.toolStripButton10.CheckState = Config.GetStatus("WindowTopmost")
+            mainForm.WindowTopMostToolStripButton.CheckState = Config.GetStatus("WindowTopmost")
                 ? CheckState.Checked
                 : CheckState.Unchecked;
             if (Config.GetStatus("windowMaximized")) {
@@ -124,7 +124,7 @@ namespace TypePal.Services {
 
             // 300 px is the minimum width of the side panel.
             int width = 300;
-            mainForm.splitContainer1.Panel2Collapsed = true;
+            mainForm.splitContainer.Panel2Collapsed = true;
             // The side panel always starts collapsed, so its panel flags are reset to match.
             Config.SetStatus("replaceUIEnabled", false);
             Config.SetStatus("clipboardManager", false);
@@ -134,13 +134,13 @@ namespace TypePal.Services {
 
             // Widens the window so the splitter position plus 300 fits. For example, a splitter at
             // 800 and a width of 1000 give 1100.
-            if (mainForm.Size.Width < mainForm.splitContainer1.SplitterDistance + width) {
-                mainForm.Size = new Size(mainForm.splitContainer1.SplitterDistance + width, Config.GetInt("WindowHeight"));
+            if (mainForm.Size.Width < mainForm.splitContainer.SplitterDistance + width) {
+                mainForm.Size = new Size(mainForm.splitContainer.SplitterDistance + width, Config.GetInt("WindowHeight"));
             }
-            mainForm.splitContainer1.Panel2MinSize = width;
+            mainForm.splitContainer.Panel2MinSize = width;
             // Gives the side panel its saved width; for example, 1000 - 200 puts the splitter at
             // 800.
-            mainForm.splitContainer1.SplitterDistance = mainForm.Size.Width - Config.GetInt("panel2Width");
+            mainForm.splitContainer.SplitterDistance = mainForm.Size.Width - Config.GetInt("panel2Width");
             SetFormTitle();
             Action.CheckClipboard();
             Action.CheckSelection();
@@ -183,8 +183,8 @@ namespace TypePal.Services {
                 Config.Set("WindowHeight", mainForm.Size.Height.ToString());
             }
             // The panel width is saved only while the panel is visible.
-            if (!mainForm.splitContainer1.Panel2Collapsed) {
-                Config.SetInt("panel2Width", mainForm.splitContainer1.Panel2.Width);
+            if (!mainForm.splitContainer.Panel2Collapsed) {
+                Config.SetInt("panel2Width", mainForm.splitContainer.Panel2.Width);
             }
             Config.Set("WindowTopmost", mainForm.TopMost ? "1" : "0");
             Config.Save();

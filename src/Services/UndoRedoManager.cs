@@ -55,8 +55,8 @@ namespace TypePal.Services
         /// </summary>
         private static void RereshToolbarState()
         {
-            ToolStripButton undoBtn = Kernel.mainForm.toolStripButton1;
-            ToolStripButton redoBtn = Kernel.mainForm.toolStripButton12;
+            ToolStripButton undoBtn = Kernel.mainForm.UndoToolStripButton;
+            ToolStripButton redoBtn = Kernel.mainForm.RedoToolStripButton;
 
             ToolStripMenuItem redoMenu = Kernel.mainForm.RedoToolStripMenuItem;
             ToolStripMenuItem undoMenu = Kernel.mainForm.UndoToolStripMenuItem;

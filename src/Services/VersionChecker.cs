@@ -46,7 +46,7 @@ namespace TypePal.Services
                     upgradeForm.DownloadBtn.Enabled = false;
                     upgradeForm.CheckUpdateBtn.Text = "检查中...";
                     upgradeForm.NewVersionLabel.Text = "";
-                    upgradeForm.webBrowser1.DocumentText = htmlTpl.Replace("#content#", "<br><h1>检查中...</h1>");
+                    upgradeForm.webBrowser.DocumentText = htmlTpl.Replace("#content#", "<br><h1>检查中...</h1>");
                 }));
                 return;
             }
@@ -80,7 +80,7 @@ namespace TypePal.Services
                         ctx = "<br>" + Version.Content;
                         upgradeForm.DownloadBtn.Enabled = true;
                     }
-                    upgradeForm.webBrowser1.DocumentText = htmlTpl.Replace("#content#", ctx);
+                    upgradeForm.webBrowser.DocumentText = htmlTpl.Replace("#content#", ctx);
                 }));
             }
         }

@@ -169,7 +169,7 @@ namespace TypePal.Test
 				item.SubItems.Add(data.Project);
 				item.SubItems.Add(data.StartTime);
 				item.SubItems.Add(data.Duration);
-				testForm.listView1.Items.Add(item);
+				testForm.listView.Items.Add(item);
 			}
 			// Colour follows the status text now in the row, not the incoming status.
 			ChangeListViewItemColor(data.Project);
@@ -209,7 +209,7 @@ namespace TypePal.Test
 		/// </summary>
 		private static ListViewItem FindListViewItemById(string project) {
 			//寻找是否已经添加此测试
-			foreach (ListViewItem item in testForm.listView1.Items)
+			foreach (ListViewItem item in testForm.listView.Items)
 			{
 				if (item.SubItems[1].Text == project)
 				{

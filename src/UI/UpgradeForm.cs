@@ -12,7 +12,7 @@ namespace TypePal.UI {
         internal Button CheckUpdateBtn;
         internal Button DownloadBtn;
         internal Label NewVersionLabel;
-        internal WebBrowser webBrowser1;
+        internal WebBrowser webBrowser;
 
         public UpgradeForm() {
             InitializeComponent();
@@ -24,14 +24,14 @@ namespace TypePal.UI {
             this.CheckUpdateBtn = new Button();
             this.DownloadBtn = new Button();
             this.NewVersionLabel = new Label();
-            this.webBrowser1 = new WebBrowser();
+            this.webBrowser = new WebBrowser();
             this.SuspendLayout();
             // 
-            // webBrowser1
+            // webBrowser
             // 
-            this.webBrowser1.Location = new System.Drawing.Point(0, 0);
-            this.webBrowser1.Size = new System.Drawing.Size(440, 250);
-            this.webBrowser1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.webBrowser.Location = new System.Drawing.Point(0, 0);
+            this.webBrowser.Size = new System.Drawing.Size(440, 250);
+            this.webBrowser.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             // 
             // NewVersionLabel
             // 
@@ -59,7 +59,7 @@ namespace TypePal.UI {
             // UpgradeForm
             // 
             this.ClientSize = new System.Drawing.Size(440, 300);
-            this.Controls.Add(this.webBrowser1);
+            this.Controls.Add(this.webBrowser);
             this.Controls.Add(this.NewVersionLabel);
             this.Controls.Add(this.CheckUpdateBtn);
             this.Controls.Add(this.DownloadBtn);

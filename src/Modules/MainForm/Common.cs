@@ -14,8 +14,8 @@ namespace TypePal.Modules.MainForm
             // restores them all together afterwards.
             Kernel.textBox.ReadOnly = !enable;
             Kernel.mainForm.menuStrip.Enabled = enable;
-            Kernel.mainForm.toolStripButton3.Enabled = enable;
-            Kernel.mainForm.toolStrip1.Enabled = enable;
+            Kernel.mainForm.FormatToolStripButton.Enabled = enable;
+            Kernel.mainForm.toolStrip.Enabled = enable;
             Kernel.textBox.ContextMenuStrip.Enabled = enable;
         }
     }

@@ -3,7 +3,7 @@ using TypePal.Services;
 namespace TypePal.Modules.MainForm
 {
     /// <summary>
-    /// The side panel (splitContainer1.Panel2): 0 find/replace, 2 the clipboard manager.
+    /// The side panel (splitContainer.Panel2): 0 find/replace, 2 the clipboard manager.
     /// </summary>
     internal class Panel
     {
@@ -15,12 +15,12 @@ namespace TypePal.Modules.MainForm
 
         internal static void Open()
         {
-            Kernel.mainForm.splitContainer1.Panel2Collapsed = false;
+            Kernel.mainForm.splitContainer.Panel2Collapsed = false;
         }
 
         internal static void Close()
         {
-            Kernel.mainForm.splitContainer1.Panel2Collapsed = true;
+            Kernel.mainForm.splitContainer.Panel2Collapsed = true;
         }
     }
 }

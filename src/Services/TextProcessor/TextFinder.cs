@@ -23,7 +23,7 @@ namespace TypePal.Services.TextProcessor
             if (isCollapsed)
             {
                 Panel.Open();
-                Kernel.mainForm.finderBox1.Focus();
+                Kernel.mainForm.finderBox.Focus();
                 return;
             }
             Panel.Close();
@@ -33,7 +33,7 @@ namespace TypePal.Services.TextProcessor
             SetReplaceUIEnabled(true);
             Panel.Init(0);
             Panel.Open();
-            Kernel.mainForm.finderBox1.Focus();
+            Kernel.mainForm.finderBox.Focus();
         }
         internal static void Find(string keyword)
         {

@@ -5,31 +5,31 @@ namespace TypePal.Test.UI {
     /// The self-test window that TestMain fills: one row a test.
     /// </summary>
     internal class TestForm : Form {
-        internal ListView listView1;
+        internal ListView listView;
 
         public TestForm() {
             InitializeComponent();
         }
 
         private void InitializeComponent() {
-            this.listView1 = new ListView();
+            this.listView = new ListView();
             this.SuspendLayout();
             // 
-            // listView1
+            // listView
             // 
-            this.listView1.Dock = DockStyle.Fill;
-            this.listView1.FullRowSelect = true;
-            this.listView1.ShowItemToolTips = true;
-            this.listView1.View = View.Details;
-            this.listView1.Columns.Add("状态", 100);
-            this.listView1.Columns.Add("项目", 160);
-            this.listView1.Columns.Add("开始时间", 150);
-            this.listView1.Columns.Add("耗时", 80);
+            this.listView.Dock = DockStyle.Fill;
+            this.listView.FullRowSelect = true;
+            this.listView.ShowItemToolTips = true;
+            this.listView.View = View.Details;
+            this.listView.Columns.Add("状态", 100);
+            this.listView.Columns.Add("项目", 160);
+            this.listView.Columns.Add("开始时间", 150);
+            this.listView.Columns.Add("耗时", 80);
             // 
             // TestForm
             // 
             this.ClientSize = new System.Drawing.Size(520, 240);
-            this.Controls.Add(this.listView1);
+            this.Controls.Add(this.listView);
             this.Name = "TestForm";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "自检";
