@@ -15,12 +15,12 @@ namespace TypePal.Services
             string output = "";
 
             // 字节数
-            int byteCountUTF8 = GetByteCount(text, System.Text.Encoding.Default);
-            output += string.Format("字　节： {0}", byteCountUTF8);
+            int byteCount = GetByteCount(text, System.Text.Encoding.Default);
+            output += string.Format("字　节： {0}", byteCount);
 
             // 字符数
-            int byteCountASCII = GetByteCount(text, System.Text.Encoding.ASCII);
-            output += string.Format("\r\n字　符： {0}", byteCountASCII);
+            int charCount = GetByteCount(text, System.Text.Encoding.ASCII);
+            output += string.Format("\r\n字　符： {0}", charCount);
 
             // 字母数
             int letterCount = CountLetters(text);

@@ -32,17 +32,17 @@ namespace TypePal.Services
         internal static void Undo()
         {
             textBox.Undo();
-            RereshToolbarState();
+            RefreshToolbarState();
         }
 
         internal static void Redo()
         {
             textBox.Redo();
-            RereshToolbarState();
+            RefreshToolbarState();
         }
         internal static void TextChanged(object? sender, EventArgs e)
         {
-            RereshToolbarState();
+            RefreshToolbarState();
             Action.CheckFileModified();
         }
         internal static void PushText()
@@ -53,7 +53,7 @@ namespace TypePal.Services
         /// Keeps the toolbar buttons and the Edit menu items in step with the box's own CanUndo and
         /// CanRedo.
         /// </summary>
-        private static void RereshToolbarState()
+        private static void RefreshToolbarState()
         {
             ToolStripButton undoBtn = Kernel.mainForm.UndoToolStripButton;
             ToolStripButton redoBtn = Kernel.mainForm.RedoToolStripButton;

@@ -63,13 +63,13 @@ namespace TypePal.Services
                     {
                         t = "0.0.0";
                     }
-                    System.Version LastVerString = new(t);
-                    t = string.Format("{0}.{1}.{2}", LastVerString.Major, LastVerString.Minor, LastVerString.Build);
+                    System.Version LatestVersion = new(t);
+                    t = string.Format("{0}.{1}.{2}", LatestVersion.Major, LatestVersion.Minor, LatestVersion.Build);
                     System.Version CurrentVersion = new(GetVersion());
                     string ctx = "";
                     // An empty release note is treated as "no update" even when the version number
                     // is higher.
-                    if (Version.Content == "" || CurrentVersion >= LastVerString)
+                    if (Version.Content == "" || CurrentVersion >= LatestVersion)
                     {
                         upgradeForm.NewVersionLabel.Text = "当前已是最新版本";
                         ctx = "<br><h1>恭喜，您使用的是最新版本！</h1>";

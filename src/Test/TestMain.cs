@@ -145,7 +145,7 @@ namespace TypePal.Test
 		/// the start time. Remind is shown as the row's tooltip.
 		/// </summary>
 		internal static void UpdateListViewItem(TestItem data) {
-			ListViewItem lvi = FindListViewItemById(data.Project);
+			ListViewItem lvi = FindListViewItemByProject(data.Project);
 			if (lvi != null) {
 				if (data.Status != null) {
 					//更新测试状态
@@ -176,7 +176,7 @@ namespace TypePal.Test
 		}
 
 		private static void ChangeListViewItemColor(string project) {
-			ListViewItem lvi = FindListViewItemById(project);
+			ListViewItem lvi = FindListViewItemByProject(project);
 
 			if (lvi == null) { return; }
 
@@ -207,7 +207,7 @@ namespace TypePal.Test
 		/// <summary>
 		/// Linear search; duplicate project names always resolve to the first row.
 		/// </summary>
-		private static ListViewItem FindListViewItemById(string project) {
+		private static ListViewItem FindListViewItemByProject(string project) {
 			//寻找是否已经添加此测试
 			foreach (ListViewItem item in testForm.listView.Items)
 			{

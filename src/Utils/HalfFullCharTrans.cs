@@ -91,15 +91,14 @@ namespace TypePal.Utils
         internal static Dictionary<char, char> GetNumDict(bool toFull = true)
         {
             var dict = new Dictionary<char, char>();
-            // Toward half width the loop runs over the full-width digits, so cHalf then holds a
-            // full-width character despite its name.
+            // Toward half width the loop runs over the full-width digits.
             char start = toFull ? '0' : '０';
             char end = toFull ? '9' : '９';
 
-            for (char cHalf = start; cHalf <= end; cHalf++)
+            for (char ch = start; ch <= end; ch++)
             {
-                int offset = toFull ? cHalf - '0' : cHalf - '０';
-                dict[cHalf] = (char)(toFull ? '０' + offset : '0' + offset);
+                int offset = toFull ? ch - '0' : ch - '０';
+                dict[ch] = (char)(toFull ? '０' + offset : '0' + offset);
             }
             return dict;
         }
@@ -118,64 +117,64 @@ namespace TypePal.Utils
             // !~/
             start = toFull ? '!' : '！';
             end = toFull ? '/' : '／';
-            for (char cHalf = start; cHalf <= end; cHalf++)
+            for (char ch = start; ch <= end; ch++)
             {
-                int offset = toFull ? cHalf - 33 : cHalf - 65281;
+                int offset = toFull ? ch - 33 : ch - 65281;
                 if (toFull)
                 {
-                    dict[cHalf] = (char)(65281 + offset);
+                    dict[ch] = (char)(65281 + offset);
                 }
                 else
                 {
-                    dict[cHalf] = (char)(33 + offset);
+                    dict[ch] = (char)(33 + offset);
                 }
             }
 
             // :~@
             start = toFull ? ':' : '：';
             end = toFull ? '@' : '＠';
-            for (char cHalf = start; cHalf <= end; cHalf++)
+            for (char ch = start; ch <= end; ch++)
             {
-                int offset = toFull ? cHalf - ':' : cHalf - 65306;
+                int offset = toFull ? ch - ':' : ch - 65306;
                 if (toFull)
                 {
-                    dict[cHalf] = (char)(65306 + offset);
+                    dict[ch] = (char)(65306 + offset);
                 }
                 else
                 {
-                    dict[cHalf] = (char)(':' + offset);
+                    dict[ch] = (char)(':' + offset);
                 }
             }
 
             // [~`
             start = toFull ? '[' : '［';
             end = toFull ? '`' : '｀';
-            for (char cHalf = start; cHalf <= end; cHalf++)
+            for (char ch = start; ch <= end; ch++)
             {
-                int offset = toFull ? cHalf - '[' : cHalf - 65339;
+                int offset = toFull ? ch - '[' : ch - 65339;
                 if (toFull)
                 {
-                    dict[cHalf] = (char)(65339 + offset);
+                    dict[ch] = (char)(65339 + offset);
                 }
                 else
                 {
-                    dict[cHalf] = (char)('[' + offset);
+                    dict[ch] = (char)('[' + offset);
                 }
             }
 
             // {~
             start = toFull ? '{' : '｛';
             end = toFull ? '~' : '～';
-            for (char cHalf = start; cHalf <= end; cHalf++)
+            for (char ch = start; ch <= end; ch++)
             {
-                int offset = toFull ? cHalf - '{' : cHalf - 65371;
+                int offset = toFull ? ch - '{' : ch - 65371;
                 if (toFull)
                 {
-                    dict[cHalf] = (char)(65371 + offset);
+                    dict[ch] = (char)(65371 + offset);
                 }
                 else
                 {
-                    dict[cHalf] = (char)('{' + offset);
+                    dict[ch] = (char)('{' + offset);
                 }
             }
 

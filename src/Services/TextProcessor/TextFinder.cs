@@ -8,19 +8,19 @@ namespace TypePal.Services.TextProcessor
     internal static class TextFinder
     {
         /// <summary>
-        /// The flag means the panel should be open, despite the parameter name.
+        /// The flag means the panel should be open.
         /// </summary>
-        private static void SetReplaceUIEnabled(bool isCollapsed)
+        private static void SetReplaceUIEnabled(bool isEnabled)
         {
-            replaceUIEnabled = isCollapsed;
+            replaceUIEnabled = isEnabled;
         }
         internal static void Toggle()
         {
             // Panel 0 is selected before each open or close.
             Panel.Init(0);
-            bool isCollapsed = !replaceUIEnabled;
-            SetReplaceUIEnabled(isCollapsed);
-            if (isCollapsed)
+            bool isEnabled = !replaceUIEnabled;
+            SetReplaceUIEnabled(isEnabled);
+            if (isEnabled)
             {
                 Panel.Open();
                 Kernel.mainForm.finderBox.Focus();
