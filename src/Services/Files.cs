@@ -128,8 +128,7 @@ namespace TypePal.Services
                 {
                     encoding = FileEncoding.DetectFileEncoding(filePath);
                 }
-                string content = FileEncoding.TryLoadFile(filePath, "");
-                return content;
+                return FileEncoding.TryLoadFile(filePath, "");
             }
             catch (System.Exception ex)
             {

@@ -49,7 +49,6 @@ namespace TypePal.Services {
             form.label.Location = new Point((form.Width - form.label.Width) / 2, (form.Height - form.label.Height) / 2);
 
             int s_width = Screen.PrimaryScreen.Bounds.Width;
-            int _ = Screen.PrimaryScreen.Bounds.Height;
 
             int window_x = (s_width - form.Width) / 2;
             int window_y = 0;

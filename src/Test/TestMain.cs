@@ -107,7 +107,7 @@ namespace TypePal.Test
 					sw.Start();
 					// Action runs synchronously on the worker thread, so one slow test delays all
 					// later rows.
-					testResult = (TestResult)Convert.ChangeType(testAction.Invoke(null, null), typeof(TestResult));
+					testResult = (TestResult)testAction.Invoke(null, null);
 					// Null and empty are mapped to different markers, so a null expected never
 					// equals an empty actual.
 					testResult.expected = testResult.expected == null ? "【空】" : testResult.expected;

@@ -26,8 +26,7 @@ namespace TypePal.Utils
         {
             try
             {
-                int num = int.Parse(Number);
-                return num;
+                return int.Parse(Number);
             }
             catch
             {
@@ -42,7 +41,7 @@ namespace TypePal.Utils
         /// gives 94 characters. At least one of these bits must be set, otherwise the charset is
         /// empty and the modulo divides by zero. A negative len returns an empty string.
         /// </summary>
-        internal static string GenerateRandomString(int len, int type = 15)
+        internal static string GenerateRandomString(int len, int type = (int)StringHelper.RandomMode.AlphumericsSymbols)
         {
             if (len == 0 || type == 0) { return ""; }
             var randname = string.Empty;
@@ -193,10 +192,8 @@ namespace TypePal.Utils
         internal static string TimestampToDateTime(uint timestamp)
         {
             // lagrange timestamp is in seconds
-            string dateTimeString = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(timestamp)
+            return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(timestamp)
                                 .ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss");
-
-            return dateTimeString;
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace TypePal.Services.API
                 // 如果还要解码Content字段
                 Version.LastVersion = data["last_version"];
                 Version.Content = System.Text.RegularExpressions.Regex.Unescape(data["content"]);
-                Version.DownloadUrl = data["download_url"]; ;
+                Version.DownloadUrl = data["download_url"];
             }
             catch (System.Exception)
             {
