@@ -71,7 +71,7 @@ namespace TypePal.Services {
                 // A false result means the file was missing and has just been created empty, so the
                 // defaults are written into it.
                 if (!Touch()) {
-                    items = new Dictionary<string, string>(default_dict);
+                    Reset();
                     Save();
                     return;
                 }
@@ -85,7 +85,7 @@ namespace TypePal.Services {
             } catch {
                 // An unreadable or unparsable file falls back to a copy of the defaults in memory;
                 // the file stays as it is until Save.
-                items = new Dictionary<string, string>(default_dict);
+                Reset();
             }
 
         }
